@@ -1,0 +1,13 @@
+namespace SevenZip.CommandLineParser
+{
+    public class CommandForm
+    {
+        public string IDString = "";
+        public bool PostStringMode;
+        public CommandForm(string idString, bool postStringMode)
+        {
+            IDString = idString;
+            PostStringMode = postStringMode;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SevenZip.CommandLineParser
+{
+    class CommandSubCharsSet
+    {
+        public string Chars = "";
+        public bool EmptyAllowed;
+    }
+}
