@@ -2,24 +2,17 @@ using UnityEngine;
 using CYBEVIK.Asset;
 using Pro.Masters;
 using CYBEVIK.IO;
-using Pro.UI.Shop;
-using Pro.Utils;
 using LuaInterface;
-using Pro.Managers;
 using Pro.UI;
 using CYBEVIK.Struct.Base;
 using Pro.Tutorial;
 using Umeng;
-using Pro.Managers.Net_Manager;
 using System;
-using ProtoBuf;
 using Pro.Datas;
-using Pro.Managers.Net_Manager.Protocols;
 using System.Security.Cryptography;
 using System.Text;
 using com.cybevik.iOS;
 using CYBEVIK.App;
-using Pro.Masters.ApiMaster;
 
 /// <summary>
 /// Flashes a vehicle part through Update and bundles tutorial, audio, analytics, device, hashing

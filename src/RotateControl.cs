@@ -7,7 +7,6 @@ using Pro;
 using Pro.Asset;
 using Pro.Level;
 using Pro.Masters;
-using Debugger;
 using CYBEVIK;
 using CYBEVIK.Asset;
 using CYBEVIK.Struct.Base;

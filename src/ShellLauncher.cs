@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using CYBEVIK.Asset;
-using CYBEVIK.Asset.Bundle;
 using CYBEVIK.Asset.Version;
 using CYBEVIK.App;
 using CYBEVIK.Struct.Base;

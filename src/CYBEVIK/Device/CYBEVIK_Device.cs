@@ -19,7 +19,7 @@ namespace CYBEVIK.Device
         {
             // Playback is handed to the platform's full-screen player; mode decides whether the
             // user can control or cancel it.
-            Handheld.PlayFullScreenMovie(fileName, bgColor, mode);
+            Handheld.PlayFullScreenMovie(fileName, bgColor, mode == MovieControlMode.CancelOnInput ? FullScreenMovieControlMode.CancelOnInput : FullScreenMovieControlMode.Hidden);
         }
     }
 

@@ -121,7 +121,7 @@ namespace CYBEVIK.IO
                 webRes = webReg.GetResponse() as HttpWebResponse;
                 stream = webRes.GetResponseStream();
                 int _timeout = (int)(m_timeOut * 1000);
-                if (stream.ReadTimeout != _timeout)
+                if (stream.CanTimeout && stream.ReadTimeout != _timeout)
                 {
                     stream.ReadTimeout = _timeout;
                 }

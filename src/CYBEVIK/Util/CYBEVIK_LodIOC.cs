@@ -50,7 +50,7 @@ namespace CYBEVIK.Util
             base.updateLodState();
             
             //如果是Near状态时，Occlusion State无效
-            if (m_lodState != CYBEVIK_LodState.Near)
+            if (m_lodState != CYBEVIK_LodState.Nearby)
                 {
                 //检查是否遮挡
                 Vector3 startPos = CYBEVIK_Lod.M_CameraTransform.position;

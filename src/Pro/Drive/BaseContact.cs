@@ -8,7 +8,6 @@ using CYBEVIK.Effects;
 
 using Pro;
 using Pro.Masters;
-using Pro.Consts;
 
 namespace Pro.Drive {
 	/// <summary>

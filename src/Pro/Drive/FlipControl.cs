@@ -5,7 +5,6 @@ using CYBEVIK;
 using CYBEVIK.Struct.Base;
 using CYBEVIK.Math;
 using CYBEVIK.App;
-using CYBEVIK.Entity.Global;
 
 
 namespace Pro.Drive

@@ -3,8 +3,6 @@ using CYBEVIK.Math;
 using CYBEVIK.Effects;
 using System.Collections;
 using Pro.Masters;
-using Pro.Item;
-using Pro.Pref;
 using CYBEVIK.App;
 using Pro.UI;
 using Pro.Prop;
@@ -657,7 +655,7 @@ namespace Pro.Drive
         {
             // Marks are skipped entirely at optimisation level 2 and above, and before Init has
             // run.
-            if (!m_inited || CYBEVIK_App.Optimize_Level >= 2)
+            if (!m_inited || (int)CYBEVIK_App.Optimize_Level >= 2)
             {
                 return;
             }
@@ -686,7 +684,7 @@ namespace Pro.Drive
         //开始创建痕迹
         private void StartMark()
         {
-            if (!m_inited || CYBEVIK_App.Optimize_Level >= 2)
+            if (!m_inited || (int)CYBEVIK_App.Optimize_Level >= 2)
             {
                 return;
             }

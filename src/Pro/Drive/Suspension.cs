@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using CYBEVIK.App;
 using Pro.Masters;
-using Pro.Collision;
 
 namespace Pro.Drive
 {

@@ -6,7 +6,6 @@ using CYBEVIK.Struct;
 using CYBEVIK.Struct.Base;
 using CYBEVIK.Data;
 using CYBEVIK.Math;
-using CYBEVIK.Consts;
 using Pro.Masters;
 
 namespace Pro.Drive

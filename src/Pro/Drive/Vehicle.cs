@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Debugger;
 
 using CYBEVIK.App;
 using CYBEVIK.CrossPlatformInput;
@@ -21,7 +20,6 @@ using Pro.Datas;
 using Pro.Prop;
 using Pro.Level;
 using Pro.Masters;
-using Pro.UI.Common;
 using Pro.UI;
 using Pro.Effects;
 
@@ -779,6 +777,7 @@ namespace Pro.Drive
         {
             m_motor = transform.GetComponentInChildren<Motor>();
             m_transmission = transform.GetComponentInChildren<Transmission>();
+            if (m_transmission != null) m_transmission.m_motor = m_motor;
             m_weaponOperator = transform.GetComponentInChildren<WeaponOperator>();
             m_wheels = transform.GetComponentsInChildren<GroundWheel>();
 
@@ -2375,7 +2374,7 @@ namespace Pro.Drive
         public void playCrashSound(float soundSize, int soundID)
         {
             // No crash sound plays at lod Middle or below.
-            if (m_lod.m_lodState <= OptimizeLevel.Middle)
+            if (m_lod.m_lodState > CYBEVIK_LodState.Nearby)
             {
                 return;
             }

@@ -287,7 +287,7 @@ namespace Pro.Drive
                 return;
             }
 
-            if (m_vehicle.m_motor.getDriveState() != VehicleDriveState.Normal)
+            if (m_vehicle.m_motor.getDriveState() != Motor.DriveState.Driving)
             {
                 return;
             }

@@ -4,10 +4,7 @@ using System;
 using CYBEVIK;
 using CYBEVIK.Math;
 using CYBEVIK.App;
-using Pro.Target;
-using Pro.FSM.Target;
 using Pro.Masters;
-using CYBEVIK.Consts;
 
 namespace Pro.Effects
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using CYBEVIK;
 using CYBEVIK.App;
-using CYBEVIK.Consts;
 using CYBEVIK.Data;
 using CYBEVIK.Struct;
 using CYBEVIK.Struct.Base;

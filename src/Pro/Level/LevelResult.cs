@@ -190,7 +190,7 @@ namespace Pro.Level
         public void useWeapon(WeaponType weaponType)
         {
             // Weapon_NULL and anything ordered at or below it are ignored.
-            if (weaponType > WeaponType.Weapon_NULL)
+            if (weaponType > WeaponType.Empty)
             {
                 UseWeaponLog log = m_useWeaponLogs[(int)weaponType - 1];
                 log.usedTime++;
@@ -198,7 +198,7 @@ namespace Pro.Level
         }
         public void useWeaponSuccess(WeaponType weaponType)
         {
-            if (weaponType > WeaponType.Weapon_NULL)
+            if (weaponType > WeaponType.Empty)
             {
                 UseWeaponLog log = m_useWeaponLogs[(int)weaponType - 1];
                 log.successTime++;
@@ -290,10 +290,10 @@ namespace Pro.Level
             PackData packData = DataRoot.M_Inst.m_data.m_PackData;
 
             // Part slots are indexed by the VehiclePartsType value.
-            this.m_ShellID = packData.m_usingVehicleParts[(int)VehiclePartsType.Vehicle_Shell];
+            this.m_ShellID = packData.m_usingVehicleParts[(int)VehiclePartType.Shell];
             this.m_ShellDuarability = playerData.m_ShellDuarability;
 
-            this.m_BatteryID = packData.m_usingVehicleParts[(int)VehiclePartsType.Vehicle_Battery];
+            this.m_BatteryID = packData.m_usingVehicleParts[(int)VehiclePartType.Battery];
             this.m_BatteryPower = playerData.m_BatteryPower;
         }
 

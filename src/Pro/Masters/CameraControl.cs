@@ -1,14 +1,11 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using CYBEVIK.Util.Coroutine;
 using CYBEVIK.Util.Debuger;
 using CYBEVIK.Struct.Base;
 using CYBEVIK.Util;
 using CYBEVIK;
 using CYBEVIK.Math;
-using CYBEVIK.Rendering;
-using CYBEVIK.ProcessSchedule;
 using CYBEVIK.Cameras;
 using Pro.Drive;
 using CYBEVIK.Audio;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using Pro.Datas;
-using CYBEVIK.Util.Coroutine;
 using CYBEVIK.Util.Debuger;
 using CYBEVIK.Struct.Base;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using CYBEVIK.Util.Debuger;
 using Pro.Effects;
-using CYBEVIK.Util.Coroutine;
 using CYBEVIK.Asset;
 using CYBEVIK.Struct.Base;
 

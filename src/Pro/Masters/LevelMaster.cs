@@ -7,6 +7,7 @@ using CYBEVIK.Asset;
 using CYBEVIK.Struct.Base;
 using CYBEVIK.Util;
 using CYBEVIK.Util.Curcy;
+using PathTrend = CYBEVIK.Util.PathTrend;
 using CYBEVIK.Util.Debuger;
 using CYBEVIK.App;
 using Pro.Level;
@@ -536,8 +537,15 @@ namespace Pro.Masters
         public PathTrend getTreandType(int segID)
         {
             CYBEVIK_PathConfigData info = CurvyPath.getPathConfig(segID);
-            PathTrend trend = info.m_pathTrend;
-            return trend;
+            // The segment's road shape is reported as the class of road it tests.
+            switch (info.m_pathTrend)
+            {
+                case CYBEVIK.Util.Curcy.PathTrend.Straight: return PathTrend.Straight;
+                case CYBEVIK.Util.Curcy.PathTrend.LeftTurn:
+                case CYBEVIK.Util.Curcy.PathTrend.RightTurn: return PathTrend.Curve;
+                case CYBEVIK.Util.Curcy.PathTrend.SameAsPre: return PathTrend.Flat;
+                default: return PathTrend.Ramp;
+            }
         }
 
         public void showFinishLine(bool showOrHide)

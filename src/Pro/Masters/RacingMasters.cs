@@ -24,7 +24,7 @@ namespace Pro.Masters
 
         [NonSerialized]
         [Tooltip("游戏是否加载完毕")]
-        static RacingState M_RacingState = RacingState.None;
+        static RacingState M_RacingState = RacingState.NotReady;
         /// <summary>
         /// Side effects run every time a state is entered, so setting the same state twice repeats
         /// them, such as the camera setup or the start burst.

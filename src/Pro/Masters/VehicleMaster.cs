@@ -6,7 +6,6 @@ using CYBEVIK.Math;
 using CYBEVIK.Util;
 using CYBEVIK.App;
 using CYBEVIK.Struct.Base;
-using Debugger; 
  
 using Pro.Level;
 using Pro.Drive;

@@ -6,7 +6,6 @@ using CYBEVIK.Asset;
 using CYBEVIK.Math;
 using CYBEVIK.Util;
 using CYBEVIK.Struct.Base;
-using Debugger; 
 
 using Pro.Drive;
 

@@ -3,7 +3,6 @@ using CYBEVIK.Math;
 using CYBEVIK.Asset;
 using CYBEVIK.Struct.Base;
 using CYBEVIK.Data;
-using CYBEVIK.UGUI;
 using CYBEVIK.App;
 namespace Pro.Prop
 {

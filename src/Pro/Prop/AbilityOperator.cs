@@ -57,9 +57,8 @@ namespace Pro.Prop
             //处理名次变化的触发
             m_vehicle.m_weaponOperator.OnRankChanged += delegate (int rankFrom, int rankTo)
             {
-                // Passes only the new rank, converted to a float by the implicit ConditionParam
-                // conversion.
-                checkPassiveAbilities(AbilityWorkCondition.OnRankNotAt, rankTo);
+                // Passes only the new rank, as the CP_Int that Ability_Passive reads.
+                checkPassiveAbilities(AbilityWorkCondition.OnRankNotAt, new CP_Int().setValue(rankTo));
             };
 
             // Players read the "Ability" input command; AI gets a command built from 0.5f instead.

@@ -90,8 +90,8 @@ namespace Pro.Prop
 				// The condition value is offset by one from the WeaponType value, e.g. 0 means
 				// enum value 1.
 				int expectedWeaponType = ((int)conditionValue) + 1;
-				if ((int)wp.m_weaponType == expectedWeaponType && wp.m_weaponSource == WeaponSource.Own) {
-					if (wp.m_inOutState == InOutState.In) {
+				if ((int)wp.m_weaponType == expectedWeaponType && wp.m_weaponSource == WeaponSource.PropBox) {
+					if (wp.m_inOutState == ConditionState.GetIn) {
 						ret = TriggerResult.Success_GetIn;
 					}
 					else {

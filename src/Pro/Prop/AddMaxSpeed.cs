@@ -36,7 +36,7 @@ namespace Pro.Prop
             TriggerResult result = checkCondition(cps_current);
             // RemainThisWork re-adds the same amount each time it is reported, so repeated reports
             // stack the bonus.
-            if (result == TriggerResult.Success_GetIn || result == TriggerResult.RemainThisWork )
+            if (result == TriggerResult.Success_GetIn || result == TriggerResult.Success )
             {
                 vehicle.m_motor.addMaxSpeed(m_abilityData.m_addedValue.Value);
                 this.OnTriggered();

@@ -31,7 +31,7 @@ namespace Pro.Prop
             if (vehicle == null || vehicle.m_motor == null || vehicle.m_motor.m_playerData == null) { return false; }
             VehicleData playerData = vehicle.m_motor.m_playerData;
             TriggerResult result = this.checkCondition(cps_current);
-            if(result == TriggerResult.RemainThisWork)
+            if(result == TriggerResult.Success)
             {
                 // Only RemainThisWork contributes; entering or leaving the condition adds or
                 // removes nothing.

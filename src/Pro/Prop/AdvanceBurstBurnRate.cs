@@ -28,7 +28,7 @@ namespace Pro.Prop
         public override bool checkDoWork(Vehicle vehicle, ConditionParam cps_current)
         {
             TriggerResult result = this.checkCondition(cps_current);
-            if (result == TriggerResult.RemainThisWork)
+            if (result == TriggerResult.Success)
             {
                 float fAmount = m_abilityData.m_burnRateAdvance.Value;
                 // Zero or negative rates are ignored and do not blink the icon.

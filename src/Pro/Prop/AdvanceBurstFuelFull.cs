@@ -31,7 +31,7 @@ namespace Pro.Prop
         public override bool checkDoWork(Vehicle vehicle, ConditionParam cps_current)
         {
             TriggerResult result = this.checkCondition(cps_current);
-            if (result == TriggerResult.RemainThisWork)
+            if (result == TriggerResult.Success)
             {
                 float fAmount = m_abilityData.m_fuelFullPlus.Value;
                 // Only a positive capacity increase is applied; zero or negative values do

@@ -36,7 +36,7 @@ namespace Pro.Prop
             if (fAmount > 0)
             {
                 TriggerResult result = this.checkCondition(cps_current);
-                if (result == TriggerResult.Success_GetIn || result == TriggerResult.RemainThisWork)
+                if (result == TriggerResult.Success_GetIn || result == TriggerResult.Success)
                 {
                     vehicle.m_weaponOperator.advanceWeapon(m_abilityData.m_weaponType, fAmount);
                     this.OnTriggered();

@@ -168,7 +168,7 @@ namespace Pro.Prop
         {
             // Finished once launched and either the motor has left Ballastic drive or the work
             // time is used up.
-            return m_state >= WeaponSystem.LaunchState.launched && 
+            return m_state >= WeaponSystem.LaunchState.fired && 
                 (m_vehicle.m_motor.getDriveState() != Motor.DriveState.Ballastic || m_workTimeTick >= m_workTimeSpan);
         }
 

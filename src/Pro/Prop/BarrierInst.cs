@@ -89,7 +89,7 @@ namespace Pro.Prop
                     //第二步--产生应力
                     if(vehicle.isFoucedByCamera())
                     {
-                        vehicle.playCrashSound();
+                        vehicle.playCrashSound(1f);
                     }
                     
                     // The car's pushback grows with the barrier's mass and the car's speed. For

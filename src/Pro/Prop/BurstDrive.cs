@@ -27,7 +27,7 @@ namespace Pro.Prop
         public override bool checkDoWork(Vehicle vehicle, ConditionParam cps_current)
         {
             TriggerResult result = this.checkCondition(cps_current);
-            if (result == TriggerResult.Success_GetOut || result == TriggerResult.RemainThisWork )
+            if (result == TriggerResult.Success_GetOut || result == TriggerResult.Success )
             {
                 float fBurstTime = m_abilityData.m_burstTime.Value;
                 // A zero or negative burst time starts no burst and shows no icon.

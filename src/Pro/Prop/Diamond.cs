@@ -4,12 +4,8 @@ using CYBEVIK;
 using CYBEVIK.App;
 using CYBEVIK.Util;
 using CYBEVIK.Math;
-using CYBEVIK.Particle;
 using CYBEVIK.Anim;
-using CYBEVIK.Anim.Inspector;
 using CYBEVIK.Data;
-using CYBEVIK.XML;
-using CYBEVIK.Debugger;
 using CYBEVIK.Util.Curcy;
 
 using Pro.Masters;

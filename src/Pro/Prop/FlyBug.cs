@@ -1,7 +1,6 @@
 using UnityEngine;
 using CYBEVIK;
 using CYBEVIK.Data;
-using CYBEVIK.XML;
 using CYBEVIK.App;
 
 

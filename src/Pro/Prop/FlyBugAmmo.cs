@@ -5,7 +5,6 @@ using CYBEVIK.App;
 using CYBEVIK.Data;
 using CYBEVIK.Math;
 using CYBEVIK.Struct.Base;
-using CYBEVIK.Debugger;
 using Pro.Datas;
 using Pro.Drive;
 using Pro.Masters;

@@ -30,7 +30,7 @@ namespace Pro.Prop
         public override bool checkDoWork(Vehicle vehicle, ConditionParam cps_current)
         {
             TriggerResult result = this.checkCondition(cps_current);
-            if (result == TriggerResult.Success_GetOut || result == TriggerResult.RemainThisWork)
+            if (result == TriggerResult.Success_GetOut || result == TriggerResult.Success)
             {
 
                 // Records the time before granting coins, so the stamp marks this grant.

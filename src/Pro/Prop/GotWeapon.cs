@@ -31,7 +31,7 @@ namespace Pro.Prop
             TriggerResult result = this.checkCondition(cps_current);
             // Grants the weapon when the condition is entered or kept, tagged as coming from an
             // ability.
-            if (result == TriggerResult.Success_GetIn || result == TriggerResult.RemainThisWork)
+            if (result == TriggerResult.Success_GetIn || result == TriggerResult.Success)
             {
                 setGotTime();
                 WeaponType weaponType = m_abilityData.m_weaponType;

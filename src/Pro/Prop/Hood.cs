@@ -2,7 +2,6 @@ using UnityEngine;
 using Pro.Drive;
 using Pro.Datas;
 using CYBEVIK.Data;
-using CYBEVIK.Debugger;
 
 namespace Pro.Prop
 {

@@ -61,7 +61,7 @@ namespace Pro.Prop
         {
             // The system is done only after it has reached reloading and its dropped mine has
             // finished.
-            return m_state >= LaunchState.reloading &&
+            return m_state >= LaunchState.fired &&
                 ( ( MineAmmo )m_weaponAmmo ).isAttackingFinished();
         }
     }

@@ -6,7 +6,6 @@ using Pro.Masters;
 using UnityEngine;
 using System.Collections.Generic;
 using CYBEVIK.Data;
-using CYBEVIK.Debugger;
 using CYBEVIK.Struct.Base;
 
 namespace Pro.Prop
@@ -111,7 +110,7 @@ namespace Pro.Prop
 
             // Returns 0 for every target while this vehicle is camera-focused at high LOD, so no
             // auto-lock happens then.
-            if ( m_vehicle.isFoucedByCamera() && m_vehicle.m_lod.m_lodState == Lod.LodState.high )
+            if ( m_vehicle.isFoucedByCamera() && m_vehicle.m_lod.m_lodState == CYBEVIK.Util.CYBEVIK_LodState.Nearby )
                 return 0.0f;
 
             // 根据排名决定攻击优先级

@@ -3,15 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using CYBEVIK;
-using CYBEVIK.XML;
 using CYBEVIK.App;
 using CYBEVIK.Data;
-using CYBEVIK.Anim.Share;
-using CYBEVIK.Debugger;
 using CYBEVIK.Util.Curcy;
 
 using Pro.Masters;
-using Pro.Common;
 using Pro.Drive;
 using Pro.UI;
 

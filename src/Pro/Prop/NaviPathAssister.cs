@@ -1,16 +1,12 @@
 using System;
 using UnityEngine;
 using CYBEVIK;
-using CYBEVIK.XML;
 using CYBEVIK.App;
 using CYBEVIK.Data;
 using CYBEVIK.Math;
-using CYBEVIK.Anim.Share;
-using CYBEVIK.Debugger;
 using CYBEVIK.Util.Curcy;
 
 using Pro.Masters;
-using Pro.Common;
 using Pro.Drive;
 using Pro.UI;
 

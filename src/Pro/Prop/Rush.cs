@@ -4,28 +4,14 @@ using CYBEVIK;
 using CYBEVIK.App;
 using CYBEVIK.Math;
 using CYBEVIK.Audio;
-using CYBEVIK.Common;
 using CYBEVIK.Data;
-using CYBEVIK.Delive;
 using CYBEVIK.Effects;
-using CYBEVIK.Listing;
-using CYBEVIK.Manager;
-using CYBEVIK.Pipeline;
 using CYBEVIK.Struct.Base;
-using CYBEVIK.Util.Extension;
-using CYBEVIK.Wrap.NGUI;
-using CYBEVIK.Pipeline.FSM;
 
-using Pro.Config;
 using Pro.Level;
-using Pro.Manager;
 using Pro.Masters;
 using Pro.Drive;
 
-using CYBEVIK.Struct.Geometry.ThreeDemensional;
-using CYBEVIK.Export.Define;
-using CYBEVIK.Export.Base;
-using CYBEVIK.Export.Const;
 using CYBEVIK.Util.Curcy;
 
 namespace Pro.Prop
@@ -148,7 +134,7 @@ namespace Pro.Prop
 		/// </summary>
 		protected override bool isAttackingFinished ()
 		{
-			return (m_state >= LaunchState.attacking) && (
+			return (m_state >= LaunchState.fired) && (
 				(m_vehicle.m_motor.getDriveState () != Motor.DriveState.Rushing) || (m_workTimeTick >= m_workTimeSpan));
 		}
 

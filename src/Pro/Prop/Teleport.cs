@@ -10,7 +10,6 @@ using Pro.Datas;
 using Pro.Drive;
 using Pro.Level;
 using Pro.Masters;
-using Debugger;
 
 namespace Pro.Prop
 {

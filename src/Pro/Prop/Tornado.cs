@@ -50,7 +50,7 @@ namespace Pro.Prop
 
 		protected override bool isAttackingFinished ()
 		{
-			return (m_state >= LaunchState.attacking) && ((NaviPathAmmo)m_weaponAmmo).isAttackingFinished ();
+			return (m_state >= LaunchState.fired) && ((NaviPathAmmo)m_weaponAmmo).isAttackingFinished ();
 		}
 	}
 }

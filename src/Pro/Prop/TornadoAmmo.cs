@@ -4,24 +4,13 @@ using CYBEVIK;
 using CYBEVIK.App;
 using CYBEVIK.Math;
 using CYBEVIK.Audio;
-using CYBEVIK.Common;
 using CYBEVIK.Data;
-using CYBEVIK.Delive;
 using CYBEVIK.Effects;
-using CYBEVIK.Listing;
-using CYBEVIK.Manager;
-using CYBEVIK.Pipeline;
 using CYBEVIK.Struct.Base;
-using CYBEVIK.Util.Extension;
-using CYBEVIK.Wrap.NGUI;
-using CYBEVIK.Pipeline.FSM;
 
-using Pro.Config;
 using Pro.Level;
 using Pro.Masters;
 using Pro.Drive;
-using Pro.Struct.Math;
-using Pro.Util.Extension;
 
 namespace Pro.Prop{
 	public class TornadoAmmo : NaviPathAmmo

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using CYBEVIK;
 using CYBEVIK.Data;
-using CYBEVIK.XML;
 using CYBEVIK.App;
 
 using Pro.Masters;
-using Pro.Common;
 using Pro.Drive;
 using Pro.UI;
 

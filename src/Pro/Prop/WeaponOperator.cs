@@ -6,24 +6,12 @@ using CYBEVIK;
 using CYBEVIK.Math;
 using CYBEVIK.Audio;
 using CYBEVIK.Data;
-using CYBEVIK.Delive;
-using CYBEVIK.Listing;
-using CYBEVIK.Manager;
-using CYBEVIK.Pipeline;
 using CYBEVIK.Struct.Base;
-using CYBEVIK.Util.Extension;
-using CYBEVIK.Wrap.NGUI;
-using CYBEVIK.Pipeline.FSM;
 using Pro.UI;
-using Pro.Data;
-using Pro.Config;
+using Pro.Datas;
 using Pro.Level;
-using Pro.Rank;
 using Pro.Masters;
 using Pro.Drive;
-using Pro.AI.Logic.Define;
-using Pro.Config.Define;
-using Pro.Control;
 
 namespace Pro.Prop
 {

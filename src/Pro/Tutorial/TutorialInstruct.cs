@@ -149,7 +149,7 @@ namespace Pro.Tutorial
                     bool check = false;
                     switch (m_compareContent)
                     {
-                        case CompareContent.CurPosition:
+                        case CompareContent.LevelRank:
                             LevelResult.Inst.generateRaceResult();
                             int posNum = LevelResult.Inst.m_RankID;
                             // A rank of 0 or less counts as 10, i.e. treated as last for the

@@ -3,14 +3,10 @@ using CYBEVIK.Asset;
 using CYBEVIK.Struct.Base;
 using System.Collections.Generic;
 using CYBEVIK.Struct;
-using CYBEVIK.Component;
 using System.Collections;
-using Pro.GameMode;
 using UnityEngine;
 using Pro.Drive;
-using Pro.Struct;
 using Pro.Masters;
-using PlayerPrefs = CYBEVIK.Module.CYBEVIK_UserData;
 
 namespace Pro.UI
 {

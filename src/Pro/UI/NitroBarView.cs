@@ -5,7 +5,6 @@ using CYBEVIK.Util;
 using CYBEVIK.Struct;
 using CYBEVIK.Struct.Base;
 using CYBEVIK.UserInterface;
-using CYBEVIK.Content;
 using CYBEVIK.Math;
 using Pro.Masters;
 using Pro.Datas;

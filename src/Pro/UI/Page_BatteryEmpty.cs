@@ -2,7 +2,6 @@ using UnityEngine;
 using CYBEVIK.Util;
 using CYBEVIK.Struct;
 using CYBEVIK.Struct.Base;
-using CYBEVIK.Content;
 using CYBEVIK.UserInterface;
 using CYBEVIK.App;
 
@@ -64,7 +63,7 @@ namespace Pro.UI
         {
             // Only a successful payment unpauses and closes. Any other result leaves the page open
             // with the game paused.
-            if( result == EconomyMaster.CostResut.Success )
+            if( result == EconomyMaster.CostResut.success )
             {
                 CYBEVIK_App.Inst.setAppPaused( false );
                 // The battery is recharged, then a SuperRush is granted, then the battery and gem

@@ -3,7 +3,6 @@ using UnityEngine;
 using CYBEVIK.Util;
 using CYBEVIK.Struct;
 using CYBEVIK.Struct.Base;
-using CYBEVIK.Content;
 using CYBEVIK.UserInterface;
 using Pro.Datas;
 using Pro.Masters;

@@ -340,7 +340,7 @@ namespace Pro.UI
         /// <summary> 设置武器icon </summary>
         public void setWeaponIcon(WeaponType weapon, WeaponSource source = WeaponSource.PropBox)
         {
-            if (weapon == WeaponType.None)
+            if (weapon == WeaponType.Empty)
             {
                 m_weaponIcon.clear();
             }

@@ -3,7 +3,6 @@ using CYBEVIK.Math;
 using CYBEVIK.Util;
 using CYBEVIK.Struct;
 using CYBEVIK.UserInterface;
-using CYBEVIK.Content;
 using Pro.Masters;
 
 namespace Pro.UI

@@ -2,10 +2,7 @@ using System;
 using UnityEngine;
 using CYBEVIK;
 using CYBEVIK.Util;
-using CYBEVIK.Matrix;
 using CYBEVIK.Math;
-using CYBEVIK.Content;
-using CYBEVIK.Server;
 using Pro.Datas;
 using Pro.Masters;
 

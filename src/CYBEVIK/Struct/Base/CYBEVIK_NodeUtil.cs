@@ -10,7 +10,7 @@ using CYBEVIK.Util.Debuger;
 namespace CYBEVIK.Struct.Base
 {
     // 节点操作类
-    public class CYBEVIK_NodeUtil
+    public static class CYBEVIK_NodeUtil
     {
         /// <summary>
         /// Name of the scene-root GameObject that TopRoot looks up with GameObject.Find when no
@@ -196,7 +196,7 @@ namespace CYBEVIK.Struct.Base
         {
             return FindFromParent(name, parent, seachAll, true);
         }
-        static public Transform FindFromParent(string name, Transform parent)
+        static public Transform FindFromParent(this string name, Transform parent)
         {
             return FindFromParent(name, parent, false, true);
         }
@@ -471,13 +471,13 @@ namespace CYBEVIK.Struct.Base
         }
 
         //------------coding tools---------------------
-        static public string FullHieraychyPath(Transform _transform)
+        static public string FullHieraychyPath(this Transform _transform)
         {
             if (_transform == null) return string.Empty;
             if (_transform.parent == null) return _transform.name;
             return FullHieraychyPath(_transform.parent) + "/" + _transform.name;
         }
-        static public Transform TopParent(Transform _transform)
+        static public Transform TopParent(this Transform _transform)
         {
             // Returns null for null input and the input itself when it has no parent.
             Transform parent= null;
@@ -509,7 +509,7 @@ namespace CYBEVIK.Struct.Base
             }
         }
 
-        static public void setChildActive(Transform parentTrans, int activeChildID)
+        static public void setChildActive(this Transform parentTrans, int activeChildID)
         {
             if (parentTrans == null) return;
             for (int i = 0; i < parentTrans.childCount; ++i)
@@ -556,7 +556,7 @@ namespace CYBEVIK.Struct.Base
             _transform.localScale = new Vector3(1, 1, 1);
         }
 
-        static public void addButtonEvent(Transform _transform, string buttonName, System.Action action)
+        static public void addButtonEvent(this Transform _transform, string buttonName, System.Action action)
         {
             if (_transform == null) return;
 
@@ -573,7 +573,7 @@ namespace CYBEVIK.Struct.Base
         /// <summary>
         /// 退出键
         /// </summary>
-        static public void addKeyEvent_Back(Transform _transform, System.Action action)
+        static public void addKeyEvent_Back(this Transform _transform, System.Action action)
         {
             if (_transform == null) return;
             CYBEVIK_InputEventsManager.Inst.bindEvent(CYBEVIK_InputEventsManager.KEY_Back, _transform.gameObject, action);

@@ -1,5 +1,4 @@
 using CYBEVIK.Physical;
-using CYBEVIK.Pro.Event;
 
 using CYBEVIK.Struct.Base;
 using FluffyUnderware.Curvy;
@@ -66,7 +65,7 @@ namespace CYBEVIK.Util.Curcy
             }
 
             // 只有当level创建之后，uri才存在
-            if (CYBEVIK.Pro.Masters.LevelMaster.Inst.m_level_map == null)
+            if (Pro.Masters.LevelMaster.Inst.m_level_map == null)
             {
                 return false;
             }

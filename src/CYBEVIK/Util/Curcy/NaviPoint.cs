@@ -1,7 +1,4 @@
 using CYBEVIK;
-using CYBEVIK.Pro;
-using CYBEVIK.Pro.Car;
-using CYBEVIK.Pro.Masters;
 using CYBEVIK.Struct.Base;
 using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Generator;
@@ -12,7 +9,6 @@ using System;
 
 #region
 using UnityEngine;
-using Ext = FluffyUnderware.DevTools.Extensions;
 #endregion
 namespace CYBEVIK.Util.Curcy
 {

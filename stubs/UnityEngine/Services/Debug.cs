@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine.Debug (Unity engine): writes to the console.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) => Console.Out.WriteLine(Text(message));
+        public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + Text(message));
+        public static void LogError(object message) => Console.Out.WriteLine("Error: " + Text(message));
+
+        static string Text(object message) => message == null ? "Null" : message.ToString();
+    }
+}

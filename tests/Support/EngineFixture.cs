@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests.Support
+{
+    /// <summary>
+    /// Base of every test: a fresh engine (no objects, time at zero) and fresh player folders.
+    /// </summary>
+    public abstract class EngineTest : IDisposable
+    {
+        protected readonly string Root;
+
+        protected EngineTest()
+        {
+            EngineHost.Reset();
+            Root = Path.Combine(Path.GetTempPath(), "racing-tests", Guid.NewGuid().ToString("N"));
+            EngineHost.DataPath = Dir("Data");
+            EngineHost.PersistentDataPath = Dir("persistent");
+            EngineHost.StreamingAssetsPath = Dir("StreamingAssets");
+            EngineHost.ResourcesPath = Dir("Resources");
+            EngineHost.TemporaryCachePath = Dir("cache");
+        }
+
+        protected string Dir(string name)
+        {
+            string path = Path.Combine(Root, name);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>Writes a file under the test's root folder and returns its full path.</summary>
+        protected string WriteFile(string relPath, string text)
+        {
+            string path = Path.Combine(Root, relPath);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        public virtual void Dispose()
+        {
+            EngineHost.Reset();
+            try { Directory.Delete(Root, true); } catch (IOException) { }
+        }
+    }
+}
