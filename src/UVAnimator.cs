@@ -256,11 +256,11 @@ public class UVAnimator : MonoBehaviour
 			frameID = m_frameCount - (-frameID) % m_frameCount;
 		}
 
-		// Offset example for frame 5 on a 4x4 sheet: x = 1.25 - 1 = 0.25 and y = 1 - 1/4 = 0.75.
+		// Offset example for frame 5 on a 4x4 sheet: x = 1.25 - 1 = 0.25 and y = 1 - 2/4 = 0.5.
 		// Scale is 0.25 on both axes.
 		m_frameID = frameID % m_frameCount;
 		//按行从左到右，从上到下顺序，第m_frameID个动画帧的动画左上角对齐贴图左上角时，显示此贴图偏移值
-		Vector2 offset = new Vector2((float)m_frameID / m_columns - m_frameID / m_columns, 1.0f - (float)(m_frameID / m_columns) / m_rows);
+		Vector2 offset = new Vector2((float)m_frameID / m_columns - m_frameID / m_columns, 1.0f - (float)(m_frameID / m_columns + 1) / m_rows);
 		//将动画帧花的贴图码放完一整个图集
 		Vector2 texPix = new Vector2(1.0f / m_columns, 1.0f / m_rows);
 		if (m_material != null)

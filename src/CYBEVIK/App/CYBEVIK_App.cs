@@ -116,10 +116,9 @@ namespace CYBEVIK.App
             {
                 deltaTime = Time.deltaTime;
             }
-            // This keeps the previous realDeltaTime, not the previous startup time, so
-            // realDeltaTime is the startup time minus the last such value: at 10.0 after a 9.98
-            // result it becomes 0.02.
-            float tRealDeltaTime = realDeltaTime;
+            // Keeps the previous startup time, so realDeltaTime is the real time since the last
+            // update: at 10.0 after 9.98 it becomes 0.02.
+            float tRealDeltaTime = realtimeSinceStartup;
             realtimeSinceStartup = Time.realtimeSinceStartup;
             // Time.time stops advancing while timeScale is zero, whereas realtimeSinceStartup
             // keeps counting.

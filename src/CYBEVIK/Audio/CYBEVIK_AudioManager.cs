@@ -259,7 +259,7 @@ namespace CYBEVIK.Audio
 
 			// A repeated id keeps the current clip, so playBgMusic with the same id resumes from
 			// where playback paused.
-			if (m_bgMusicID != id && id >= 0 && m_bgMusicNames != null) {
+			if (id >= 0 && m_bgMusicNames != null && m_bgMusicID != id % m_bgMusicNames.Length) {
 				if (m_bgMusicSource.isPlaying) {
 					m_bgMusicSource.Stop ();
 				}

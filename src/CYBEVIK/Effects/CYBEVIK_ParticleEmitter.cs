@@ -24,7 +24,7 @@ namespace CYBEVIK.Effects
             {
                 this.m_rate = this.m_ParticleSystem.emission.rate;
                 // The inspector rate read here is the base; if it is zero the emitter never emits.
-                this.m_emitRateBegin = this.m_rate.constantMin;
+                this.m_emitRateBegin = this.m_rate.constantMax;
             }
             
             this.m_transform = this.transform;

@@ -146,9 +146,8 @@ namespace CYBEVIK.Effects
         {
             if (this.m_active)
             {
-                // The shared delta time is used here, and this is called from the system's fixed
-                // update.
-                this.m_lifeTime -= CYBEVIK.App.CYBEVIK_App.deltaTime;
+                // Called from the system's fixed update, so it ages by the fixed step.
+                this.m_lifeTime -= CYBEVIK.App.CYBEVIK_App.fixedDeltaTime;
                 if (this.m_lifeTime <= 0.0f)
                 {
                     // Clamped to zero so the next activation compares against a clean value.

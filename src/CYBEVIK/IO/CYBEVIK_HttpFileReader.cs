@@ -137,8 +137,9 @@ namespace CYBEVIK.IO
             }
             catch (WebException webException)
             {
-                // Relies on WebStatus matching WebExceptionStatus values one to one.
-                m_status = (WebStatus)webException.Status;
+                // Relies on WebStatus matching WebExceptionStatus values one to one; .NET reports a
+                // refused connection as UnknownError where Unity's Mono reported ConnectFailure.
+                m_status = (webException.InnerException as System.Net.Http.HttpRequestException)?.HttpRequestError == System.Net.Http.HttpRequestError.ConnectionError ? WebStatus.ConnectFailure : (WebStatus)webException.Status;
                 m_error = webException.Message;
             }
             catch (Exception ex)

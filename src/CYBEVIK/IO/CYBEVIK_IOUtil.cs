@@ -855,7 +855,7 @@ namespace CYBEVIK.IO
         {
             try
             {
-                System.IO.Directory.Delete(path);
+                System.IO.Directory.Delete(path, true);
             }
             catch (Exception e)
             {

@@ -97,6 +97,8 @@ namespace CYBEVIK.IO
                 //time out
                 return;
             }
+            try { ((Socket)res.AsyncState).EndConnect(res); }
+            catch (Exception) { setConState(ConState.Error); return; }
             setConState(ConState.Conenected);
         }
 		public bool sendData(byte[] newByte)

@@ -157,13 +157,13 @@ namespace CYBEVIK.UserInterface
                 {
                     m_imges[beforeClattedShownNexNumber].enabled = false;
                 }
-                // An out-of-range number hides the old image but leaves the stored number
-                // unchanged, so the same request is retried every update.
+                // An out-of-range number (a hidden digit) only hides the old image. It is stored
+                // too, so asking for the old digit again shows it again.
                 if (clampedSetNextNumber >= 0 && clampedSetNextNumber < m_imges.Length)
                 {
                     m_imges[clampedSetNextNumber].enabled = true;
-                    m_number = m_setNumber;
                 }
+                m_number = m_setNumber;
             }
         }
 

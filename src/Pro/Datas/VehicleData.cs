@@ -367,7 +367,7 @@ namespace Pro.Datas
 			// Clamping first keeps the interpolation factor within 0 to 1. For example, min 10,
 			// max 30 and accel 25 give (25-10)/(30-10) = 0.75 of the force range.
 			this.m_AccelBase = Mathf.Clamp(this.m_AccelBase, phyMaster.m_AccStd.m_min, phyMaster.m_AccStd.m_max);
-			float num = accountPerformance(this.m_AccelBase - phyMaster.m_AccStd.m_min, phyMaster.m_AccStd.m_max - phyMaster.m_AccStd.m_min);
+			float num = Mathf.InverseLerp(phyMaster.m_AccStd.m_min, phyMaster.m_AccStd.m_max, this.m_AccelBase);
 			this.m_AccelForce = Mathf.Lerp(phyMaster.m_StdAccForceRegion.m_min, phyMaster.m_StdAccForceRegion.m_max, num);
 			m_SpeedMax_Straight = CYBEVIK_Math.RegionScale(m_SpeedBase, phyMaster.m_StaightPerformanceLimit,m_StaightPerformance);
 			m_SpeedMax_Curve = CYBEVIK_Math.RegionScale(m_SpeedBase, phyMaster.m_CurvePerformanceLimit,m_CurvePerformance);
@@ -496,9 +496,8 @@ namespace Pro.Datas
 			this.m_BatteryPerformance = Mathf.Max (this.m_BatteryPower / this.m_BatteryPowerFull, 0f);
 			PackData packData = DataRoot.M_Inst.m_data.m_PackData;
 
-			// The refilled charge is written to the slot given by LevelResult's battery ID, not to
-			// the battery currently equipped.
-			packData.m_batteryPower[Level.LevelResult.Inst.m_BatteryID] = m_BatteryPower;
+			// The refilled charge is written to the slot of the battery currently equipped.
+			packData.m_batteryPower[packData.m_usingVehicleParts[2]] = m_BatteryPower;
 		}
 
 		/// <summary>

@@ -131,9 +131,9 @@ namespace Pro.Level
             float priority = Mathf.InverseLerp(item.m_limitDisNear, item.m_limitDisFar, disToUser);
             priority = Mathf.Clamp01(priority);
 
-            // With the third default item and 250 ahead, priority is 0.5, so the cap is Lerp(0.85,
-            // 0.9, 0.5) = 0.875, times m_aiTotalAdjust.
-            float limitSpeedPct = Mathf.Lerp(item.m_limitSpeedFar, item.m_limitSpeedNear, priority) * m_AIAdjustment.m_aiTotalAdjust;
+            // With the third default item and 250 ahead, priority is 0.5, so the cap is Lerp(0.9,
+            // 0.85, 0.5) = 0.875, times m_aiTotalAdjust.
+            float limitSpeedPct = Mathf.Lerp(item.m_limitSpeedNear, item.m_limitSpeedFar, priority) * m_AIAdjustment.m_aiTotalAdjust;
             if (currentSpeedPct > limitSpeedPct)
             {
                 // The result is always 1 or -1, never a fraction; -1 is returned whenever the

@@ -50,7 +50,7 @@ namespace Pro.Masters
                 // The page is hidden until some loading work is queued.
                 m_loadingPage.gameObject.SetActive(false);
 
-                m_percentIndicator = m_loadingPage.GetComponentInChildren<UIIndicator>();
+                m_percentIndicator = m_loadingPage.GetComponentInChildren<UIIndicator>(true);
             }
 
             yield return null;
@@ -113,7 +113,7 @@ namespace Pro.Masters
                     }
                     else
                     {
-                        sumLeftPercent += percentI * 0.01f;
+                        sumLeftPercent += percentI;
                     }
                 }
 
@@ -123,9 +123,9 @@ namespace Pro.Masters
                 if (0 == leftCount) { break; }
 
                 int totalCount = leftCount + finishedCount;
-                // With 2 queues finished and one left adding 0.5, the value is (2 + 0.5) / 3 * 100
-                // = 83.3.
-                float newPercent = (finishedCount + sumLeftPercent) / ((float)totalCount) * 100;
+                // With 2 queues finished and one left adding 0.5, the value is (2 + 0.5) / 3
+                // = 0.833.
+                float newPercent = (finishedCount + sumLeftPercent) / ((float)totalCount);
 
                 // The shown value only moves forward, even when new queues raise the total count.
                 if (newPercent > totalPercent)

@@ -277,7 +277,7 @@ namespace Pro.Prop
 					weaponRoot.parent = m_transform;
 					weaponRoot.localPosition = CYBEVIK_TransformUtil.Vector3_zero;
 					weaponRoot.localEulerAngles = CYBEVIK_TransformUtil.Vector3_zero;
-					m_settledWeapon = weaponRoot.GetComponentInChildren<WeaponSystem> ();
+					m_settledWeapon = weaponRoot.GetComponentInChildren<WeaponSystem> (true);
 					m_settledWeapon.m_weaponType = m_weaponType;
 					m_settledWeapon.m_weaponSrc = m_weaponSrc;
 					// The work time override is applied before the ready state is set.

@@ -74,11 +74,11 @@ namespace Pro.UI
 
         protected string getTimeString( float time )
         {
-            // For example, 125.25 seconds gives 2分5秒250. The milliseconds are not zero-padded.
+            // For example, 125.05 seconds gives 2分5秒050; milliseconds are padded to three digits.
             int minite = (int)time / 60;
             int secnd = (int)time % 60;
             int msec = (int)( ( time - (int)time ) * 1000 );
-            string ret = minite + "分" + secnd + "秒" + msec;
+            string ret = minite + "分" + secnd + "秒" + msec.ToString( "000" );
 
             return ret;
         }

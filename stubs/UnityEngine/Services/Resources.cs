@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Resources (Unity engine): assets from the host's Resources folder, or registered in memory.
+// Stand-in for UnityEngine.Resources (Unity engine): assets from the host's Resources folder, or registered in memory
+// (registered paths match regardless of case, as Unity's Resources paths do).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,7 +44,7 @@ namespace UnityEngine
         static Object Load(string path, Type type)
         {
             foreach (var r in registered)
-                if (r.Key == path && type.IsInstanceOfType(r.Value) && r.Value != null) return r.Value;
+                if (string.Equals(r.Key, path, StringComparison.OrdinalIgnoreCase) && type.IsInstanceOfType(r.Value) && r.Value != null) return r.Value;
             if (typeof(Component).IsAssignableFrom(type))
             {
                 var go = Load(path, typeof(GameObject)) as GameObject;

@@ -215,11 +215,7 @@ namespace CYBEVIK.Asset.Version
           
             if (!m_webVersion.IsReady)
             {
-                CYBEVIK_AssetManager.Inst.StartCoroutine(m_webVersion.loadFromWeb(CYBEVIK_AssetManager.Inst.AssetUrl,listener));
-                while (!m_webVersion.IsReady)
-                {
-                    yield return null;
-                }
+                yield return CYBEVIK_AssetManager.Inst.StartCoroutine(m_webVersion.loadFromWeb(CYBEVIK_AssetManager.Inst.AssetUrl,listener));
             }
 
             if (!m_localVersion.IsReady)

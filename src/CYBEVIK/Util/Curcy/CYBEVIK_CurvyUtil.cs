@@ -545,6 +545,7 @@ namespace CYBEVIK.Util.Curcy
                         }
                         else
                         {
+                            testSegPoint = (segPoint + indexCross + pointCount) % pointCount;
                             direction_in_while = direction;
                         }
                     }
@@ -672,7 +673,7 @@ namespace CYBEVIK.Util.Curcy
         {
             volumeUnit = getVolume(distance, volumeUnit);
             // Fraction along the chosen volume, 0 at its start and 1 at its end.
-            float floatIndex = (distance - volumeUnit.m_fromDis) / volumeUnit.m_lenDis;
+            float floatIndex = (Mathf.Repeat(distance, m_pathLen) - volumeUnit.m_fromDis) / volumeUnit.m_lenDis;
             InterpolateVolume(volumeUnit.m_volume, floatIndex, crossF, out pos, out forward, out up);
         }
         public void InterpolateVolume(CGVolume volume, float pathF, float crossF, out Vector3 pos, out Vector3 dir, out Vector3 up)

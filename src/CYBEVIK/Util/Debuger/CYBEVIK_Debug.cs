@@ -106,7 +106,7 @@ namespace CYBEVIK.Util.Debuger
 
         /// <summary>
         /// Counts frames in each second of accumulated frame time. The frame that passes one second
-        /// is not counted, and a backlog of more than two seconds is dropped so one long pause
+        /// counts too, and a backlog of more than two seconds is dropped so one long pause
         /// gives no run of stale readings.
         /// </summary>
         public static void UpdatePerFrame()
@@ -116,7 +116,7 @@ namespace CYBEVIK.Util.Debuger
             if (m_time > 1.0f)
             {
                 m_time -= 1.0f;
-                m_FPS = m_frameCount;
+                m_FPS = m_frameCount + 1;
                 m_frameCount = 0;
                 if (m_time > 1.0f)
                 {
