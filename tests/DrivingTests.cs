@@ -24,12 +24,13 @@ namespace Tests
             var car = Car();
             Race(RacingState.BeginAccount);
             RacingMasters.SetState(RacingState.Racing);
+            float start = Time.time;
             Assert.Equal(Motor.DriveState.Bursting, car.m_motor.getDriveState());
             Assert.Equal(PhysicsMaster.M_Inst.m_startBurstTime * PhysicsMaster.M_Inst.m_nitroBurnRate, car.m_motor.m_nitroBar.m_nitroFuelSaved, 3);
             EngineHost.RunFrames(30);
             Assert.True(car.m_velocity.z > Speed + 1);
             Assert.True(EngineHost.RunUntil(() => car.m_motor.getDriveState() == Motor.DriveState.Driving, 400));
-            Assert.InRange(Time.time, 2.9f, 3.2f);
+            Assert.InRange(Time.time - start, 2.9f, 3.1f);
         }
 
         // Drifting builds nitro; once it passes the threshold, letting go of the steering fires a burst with it.
@@ -42,9 +43,10 @@ namespace Tests
             var car = Car(assist: false);
             var bar = car.m_motor.m_nitroBar;
             car.m_sideSlipping = true;
+            float start = Time.time;
             EngineHost.RunFrames(2);
             Assert.Equal(Motor.DriveState.Drifting, car.m_motor.getDriveState());
-            EngineHost.RunUntil(() => Time.time >= drift || bar.m_nitroFuelSaved > 0, 200);
+            EngineHost.RunUntil(() => Time.time - start >= drift || bar.m_nitroFuelSaved > 0, 200);
             float gened = bar.m_nitroFuelGened;
             car.m_sideSlipping = false;
             EngineHost.RunFrames(2);
@@ -61,9 +63,10 @@ namespace Tests
             var car = Car();
             car.m_weaponOperator.advanceWeapon(WeaponType.SuperRush, 0.5f);
             car.m_motor.startRush(0.5f);
+            float start = Time.time;
             Assert.Equal(Motor.DriveState.Rushing, car.m_motor.getDriveState());
             EngineHost.RunUntil(() => car.m_motor.getDriveState() != Motor.DriveState.Rushing, 200);
-            Assert.InRange(Time.time, 0.95f, 1.1f);
+            Assert.InRange(Time.time - start, 0.95f, 1.1f);
             Assert.True(car.m_velocity.z > Speed + 1);
 
             car.m_motor.startBallastic(0.5f);
@@ -101,14 +104,40 @@ namespace Tests
             Assert.True(data.SpeedMax_Straight > data.SpeedMax_Curve && data.SpeedMax_Curve > data.SpeedMax_Ramp);
             Assert.Equal(data.SpeedMax_Straight, car.m_motor.m_MaxSpeed_KPH);
             car.transform.position = new Vector3(0, 0, 150);
-            EngineHost.Step();
+            EngineHost.RunFrames(2);
             Assert.Equal(data.SpeedMax_Curve, car.m_motor.m_MaxSpeed_KPH);
             car.transform.position = new Vector3(0, 0, 250);
-            EngineHost.Step();
+            EngineHost.RunFrames(2);
             Assert.Equal(data.SpeedMax_Ramp, car.m_motor.m_MaxSpeed_KPH);
             car.m_motor.addMaxSpeed(10);
             Assert.Equal(data.SpeedMax_Ramp + 10, car.m_motor.m_MaxSpeed_KPH, 3);
             Assert.Equal(car.m_motor.m_MaxSpeed_KPH / 3.6f, car.m_motor.m_MaxSpeed, 2);
+        }
+
+        // A full rush tank locks the weapon slot while the bar moves, then gives a SuperRush the player fires with "Submit".
+        [Fact]
+        public void FullRushTankGivesASuperRush()
+        {
+            Straight(); Data(); Hud();
+            RushWeapon();
+            var car = Player();
+            var bar = car.m_motor.m_nitroBar;
+            var op = car.m_weaponOperator;
+            bar.addGendFuel(bar.m_rushFuelFull);
+            Assert.Equal(bar.m_rushFuelFull, bar.m_rushFuelGened);
+            EngineHost.RunFrames(2);
+            Assert.True(op.ReceivingLocked);
+            Assert.False(op.ReceiveWeapon(WeaponType.Hood, Pro.Prop.WeaponSource.PropBox));
+            float moving = Time.time;
+            Assert.True(EngineHost.RunUntil(() => !op.ReceivingLocked, 60));
+            Assert.InRange(Time.time - moving, bar.m_prizeMoveTime - 0.05f, bar.m_prizeMoveTime + 0.05f);
+            Assert.Equal(0f, bar.m_rushFuelGened);
+            Assert.True(EngineHost.RunUntil(() => op.getSettledWeapon() != null, 200));
+            Assert.Equal(WeaponType.SuperRush, op.getSettledWeapon().m_weaponType);
+            EngineHost.RunFrames(3);
+            CrossPlatformInputManager.SetButtonPressed("Submit", true);
+            EngineHost.RunFrames(3);
+            Assert.Equal(Motor.DriveState.Rushing, car.m_motor.getDriveState());
         }
 
         // VehicleAssist puts a stuck, toppled or off-track car back on the road at half its top speed; a car driving on is left alone.
@@ -139,8 +168,7 @@ namespace Tests
             Assert.Equal(new Vector3(0, 0, car.m_motor.m_MaxSpeed * 0.5f), vel);
         }
 
-        // With no ground under the wheels they hang at full stretch, the car counts as airborne, and the wheels
-        // spin up towards the rotor's rate unless the car brakes; the gearbox shifts through its gears as they do.
+        // No ground under the wheels: they hang at full stretch and spin up to the rotor's rate unless braking; the gearbox shifts up.
         [Theory]
         [InlineData(RacingState.Racing, true)]
         [InlineData(RacingState.BeginAccount, false)]
@@ -162,6 +190,23 @@ namespace Tests
             Assert.InRange(gearbox.m_rawRPM, 0.9f * full, full);
             Assert.Equal(2, gearbox.m_currentGear);
             Assert.Equal(gearbox.m_rawRPM * gearbox.m_gears[2].m_ratio / full, gearbox.m_gearRPMRate, 3);
+            Assert.Equal(gearbox.m_gearRPMRate, car.m_motor.m_sndPitchLerp, 2);
+        }
+
+        // A continuous transmission keeps its lowest ratio off the ground and turns it negative when the car brakes while nearly stopped.
+        [Theory]
+        [InlineData(10f, 1f)]
+        [InlineData(0.5f, -1f)]
+        public void ContinuousTransmissionReversesOnlyWhenBrakingNearlyStopped(float speed, float ratio)
+        {
+            Straight();
+            var car = Car(transmission: typeof(ContinuousTransmission));
+            Race(RacingState.BeginAccount);
+            car.m_rigidBody.velocity = new Vector3(0, 0, speed);
+            EngineHost.RunFrames(5);
+            Assert.True(car.m_accelInput < 0);
+            Assert.Equal(ratio, car.m_transmission.m_currentRatio);
+            Assert.Equal(car.m_transmission.m_rawRPM * Mathf.Abs(ratio), car.m_transmission.m_gearRPM, 3);
         }
 
         // The player always throttles and steers from the virtual axis while racing, and brakes with the wheel straight otherwise.
@@ -172,10 +217,10 @@ namespace Tests
             Data(); Hud();
             var car = Player();
             CrossPlatformInputManager.SetAxis(Def.Key_Horizontal, -0.5f);
-            EngineHost.Step();
+            EngineHost.RunFrames(2);
             Assert.Equal((1f, -0.5f, -0.5f), (car.m_accelInput, car.m_steerInput, car.m_yawInput));
             Race(RacingState.Finished);
-            EngineHost.Step();
+            EngineHost.RunFrames(2);
             Assert.True(car.m_accelInput < 0);
             Assert.Equal(0f, car.m_steerInput);
         }
@@ -186,7 +231,7 @@ namespace Tests
         {
             Straight();
             Data(); Hud();
-            var player = Player(z: 10);
+            Player(z: 10);
             var ai = Car(z: 60);
             var ctrl = ai.GetComponent<AIController>();
             var nav = ai.GetComponent<CYBEVIK.Util.Curcy.Navigator>();

@@ -18,9 +18,6 @@ namespace Tests
 {
     public class RaceFlowTests : EngineTest
     {
-        System.IO.StringWriter _sw = new System.IO.StringWriter(); System.IO.TextWriter _old;
-        public RaceFlowTests() { _old = System.Console.Out; System.Console.SetOut(_sw); }
-        public override void Dispose() { base.Dispose(); System.Console.SetOut(_old); System.IO.File.AppendAllText("/tmp/trace/flow.log", _sw.ToString()); } // DEBUG
         [Fact]
         public void Boot_LoadsTheMastersUnderSharedMasters_ThenStartsTheLevel()
         {
@@ -47,7 +44,7 @@ namespace Tests
             Assert.True(CameraControl.M_Inst.m_cameraDistant.enabled);
             Assert.True(EngineHost.RunUntil(() => !loading.activeSelf, 30));
         }
-    
+
         [Fact]
         public void RacingState_CountsDownAfterTheCameraOrbit_ThenRacesUntilFinished()
         {
@@ -67,7 +64,7 @@ namespace Tests
             Assert.True(RacingMasters.AtState(RacingState.Finished));
             Assert.Equal(2, VehicleMaster.M_Inst.m_recordList.Count);
         }
-    
+
         [Fact]
         public void FinishPlaying_TearsDownTheRace_AndHandsTheResultToLevelEnd()
         {
@@ -101,7 +98,7 @@ namespace Tests
             Assert.NotNull(UIPages.M_Inst);
             Assert.Equal(2, VehicleMaster.M_Inst.AllVehicles.Count);
         }
-    
+
         [Fact]
         public void LoadMaster_ShowsItsQueuesProgressOnTheIndicator_AndHidesWhenAllAreDone()
         {
@@ -131,7 +128,7 @@ namespace Tests
             Assert.Equal(558f, bar.sizeDelta.x, 2);
             Assert.True(EngineHost.RunUntil(() => !page.activeSelf, 10));
         }
-    
+
         [Fact]
         public void VehicleMaster_SpawnsTheConfiguredCars_RanksThemByPathDistance_AndKeepsFinishRecords()
         {

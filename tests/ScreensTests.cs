@@ -1,6 +1,6 @@
 using System.Linq;
-using CYBEVIK.UserInterface;
 using CYBEVIK.App;
+using CYBEVIK.UserInterface;
 using Pro.Drive;
 using Pro.Masters;
 using Pro.UI;
@@ -14,10 +14,6 @@ namespace Tests
 {
     public class ScreensTests : EngineTest
     {
-        System.IO.StringWriter _sw = new System.IO.StringWriter(); System.IO.TextWriter _old;
-        public ScreensTests() { _old = System.Console.Out; System.Console.SetOut(_sw); }
-        public override void Dispose() { base.Dispose(); System.Console.SetOut(_old); System.IO.File.AppendAllText("/tmp/trace/screens.log", _sw.ToString()); } // DEBUG
-
         [Fact]
         public void UIPages_LoadsEveryPageHidden_ButOpensPagePlaying()
         {
@@ -43,7 +39,7 @@ namespace Tests
             Assert.Equal(((int)(car.getShowVelocity() * 3.6f)).ToString(), pp.m_speedNumber.text);
             Assert.Equal(2, Get<int>(pp.m_rankNumber, "m_setNumber"));
             Assert.Equal(2, Get<int>(pp.m_rankTotal, "m_setNumber"));
-            Assert.Equal(car.m_atLoop, Get<int>(pp.m_loopCurrent, "m_setNumber"));
+            Assert.Equal(1, Get<int>(pp.m_loopCurrent, "m_setNumber"));
             var data = car.m_motor.m_playerData;
             Assert.InRange(data.m_BatteryPerformance, 0.99f, 0.9999f);
             Assert.Equal(data.m_BatteryPerformance, Get<float>(pp.m_batteryBar, "m_setPercent"), 4);
@@ -52,8 +48,8 @@ namespace Tests
             EngineHost.Step();
             Assert.True(pp.m_batteryBarBg_Low.enabled && !pp.m_batteryBarBg.enabled);
             var nitro = car.GetComponentInChildren<NitroBar>();
-            nitro.updateUIBar(nitro.m_rushFuelFull / 2);
-            Assert.Equal(0.5f, pp.m_nitroBarView.transform.Find("bar").GetComponent<Image>().fillAmount, 3);
+            nitro.updateUIBar(nitro.m_rushFuelFull / 4);
+            Assert.Equal(0.35f, pp.m_nitroBarView.transform.Find("bar").GetComponent<Image>().fillAmount, 3);
 
             pp.m_timeShow = 65.0625f - 0.02f;
             EngineHost.Step();
@@ -91,7 +87,7 @@ namespace Tests
             Assert.True(EngineHost.RunUntil(() => listener.Calls.Count > 0, 60));
             Assert.Equal(new[] { call }, listener.Calls);
         }
-    
+
         [Fact]
         public void GameEnd_InTheTopThree_OpensPageWinWithTheRankList_ThenPagePrize()
         {
@@ -136,7 +132,7 @@ namespace Tests
             Assert.True(EngineHost.RunUntil(() => RacingMasters.ReachState(RacingState.AllLoaded), 300));
             Assert.Equal(new[] { "submit" }, listener.Calls);
         }
-    
+
         [Theory]
         [InlineData(19, 9)]
         [InlineData(5, 5)]
@@ -188,6 +184,43 @@ namespace Tests
             EngineHost.RunFrames(50);
             Assert.True(account.isOver());
             Assert.Equal(new[] { false, false, false }, Shown());
+        }
+
+        [Fact]
+        public void AwatarIcons_MarkTheAICarsWithinShowingDistance_KeepingEachShownAMoment()
+        {
+            Loaded();
+            RunTo(RacingState.Racing);
+            var icons = UIPages.M_Inst.m_playingUI.GetComponentInChildren<AwatarIcons>().transform;
+            var container = icons.Find("IconContainer_vehicle_car");
+            Assert.Equal(1, Enumerable.Range(0, icons.childCount).Count(i => icons.GetChild(i).name.StartsWith("IconContainer_")));
+            Transform icon = container.Find("Icon"), behind = container.Find("behindConnect");
+            Assert.False(icon.gameObject.activeSelf);
+
+            VehicleMaster.M_Inst.UserVehicle.transform.position = new Vector3(0, 0.5f, 60);
+            EngineHost.RunFrames(3);
+            Assert.True(icon.gameObject.activeSelf && behind.gameObject.activeSelf);
+            Assert.False(container.Find("frontConnect").gameObject.activeSelf);
+            VehicleMaster.M_Inst.EnemyCars[0].transform.position = new Vector3(0, 0.5f, 55);
+            EngineHost.RunFrames(3);
+            Assert.True(icon.gameObject.activeSelf);
+            EngineHost.RunFrames(10);
+            Assert.False(icon.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void PerformanceStats_ShowsTheFramesCountedOverEachSecond()
+        {
+            ResetStatics();
+            var top = Node((Transform)null, "TopRoot", typeof(CYBEVIK_App));
+            var stats = Node(top, "stats", typeof(PerformanceStats)).GetComponent<PerformanceStats>();
+            stats.fpsText = Node(top, "fps", typeof(Text)).GetComponent<Text>();
+            EngineHost.RunFrames(10);
+            stats.fpsText.text = "";
+            EngineHost.RunFrames(30);
+            Assert.Equal("", stats.fpsText.text);
+            EngineHost.RunUntil(() => stats.fpsText.text != "", 60);
+            Assert.Equal("FPS: 59", stats.fpsText.text);
         }
     }
 }

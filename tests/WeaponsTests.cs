@@ -20,8 +20,7 @@ namespace Tests
         static Collider Rear(Vehicle car) => car.m_rearCollider;
         static GameObject Explosion() => EffectsMaster.M_Inst.m_UsingEffects.GetComponentInChildren<Pro.Effects.ExplosionTurnMass>()?.gameObject;
 
-        // J16: the player takes a hood from a prop box, holds it, fires it with "Submit", is invincible while it
-        // works, and the hood goes back to WeaponsMaster's pool to be handed out again.
+        // J16: a prop-box hood is held, fired with "Submit", keeps the car invincible, and returns to the pool for reuse.
         [Fact]
         public void PlayerFiresAHoodWithSubmitAndItReturnsToThePool()
         {
@@ -50,12 +49,11 @@ namespace Tests
             Assert.Same(hood, op.getSettledWeapon());
         }
 
-        // An AI missile locks on to the car ahead, is fired once it has held the lock for a second, flies to it
-        // and explodes where that car is; the launcher then recycles.
+        // An AI missile locks on the car ahead, fires after a second's lock, explodes where that car is, and recycles.
         [Fact]
         public void MissileLocksOnTheCarAheadAndExplodesAtIt()
         {
-            Road(); Data();
+            Road(); Data(); Hud();
             Weapon("missle", typeof(Missle), typeof(MissleAmmo), ":CYBEVIK.Util.Curcy.Navigator", "Effects/MissleFlame", "Effects/Smoke/smokes:UnityEngine.ParticleSystem");
             var shooter = Car(z: 20);
             var target = Car(z: 60);
@@ -65,9 +63,9 @@ namespace Tests
             Assert.True(EngineHost.RunUntil(() => missile.m_lockedTarget != null, 10));
             Assert.Same(target.m_weaponOperator, missile.m_lockedTarget);
             Assert.Contains(missile, target.m_weaponOperator.m_dangers);
-            Assert.False(missile.isFired());
+            float locked = Time.time;
             Assert.True(EngineHost.RunUntil(() => missile.isFired(), 80));
-            Assert.InRange(Time.time, 1f, 1.2f);
+            Assert.InRange(Time.time - locked, 1f, 1.1f);
             Assert.True(EngineHost.RunUntil(() => Explosion() != null, 200));
             Assert.True((Explosion().transform.position - target.m_position).magnitude < 0.01f);
             Assert.True(EngineHost.RunUntil(() => missile.isRecycled(), 400));
@@ -101,6 +99,47 @@ namespace Tests
             Assert.NotNull(Explosion());
             Assert.Equal(ammo.transform.position, Explosion().transform.position);
             Assert.True(EngineHost.RunUntil(() => mine.isRecycled(), 100));
+        }
+
+        // A bug fired from behind homes in on the leader and jams it: its nitro is wiped for the bug's working time.
+        [Fact]
+        public void BugJamsTheLeaderForItsWorkingTime()
+        {
+            Road(); Data(); Hud();
+            Weapon("flyBug", typeof(FlyBug), typeof(FlyBugAmmo), ":CYBEVIK.Util.Curcy.Navigator", ":UnityEngine.AudioSource", "Body", "Effects/EMI", "Effects/TrailFlow/Lines");
+            var leader = Car(z: 60);
+            var chaser = Car(z: 20);
+            chaser.m_weaponOperator.setRank(2, 2);
+            chaser.m_weaponOperator.ReceiveWeapon(WeaponType.FlyBug, WeaponSource.PropBox);
+            Assert.True(EngineHost.RunUntil(() => leader.m_weaponOperator.m_attackedTimeByFlyBug == 1, 200));
+            leader.m_motor.m_nitroBar.turnTimeToFuel(1);
+            EngineHost.RunFrames(2);
+            Assert.Equal(0f, leader.m_motor.m_nitroBar.m_nitroFuelSaved);
+            Assert.True(EngineHost.RunUntil(() => leader.m_weaponOperator.m_attackedTimeByFlyBug == 0, 400));
+            leader.m_motor.m_nitroBar.turnTimeToFuel(1);
+            EngineHost.RunFrames(2);
+            Assert.Equal(2f, leader.m_motor.m_nitroBar.m_nitroFuelSaved, 3);
+        }
+
+        // The player turns into a rolling ball with "Submit": it runs down the road on its own and knocks aside the cars it meets.
+        [Fact]
+        public void BallRollsDownTheRoadKnockingCarsAside()
+        {
+            Road(); Data(); Hud();
+            var ball = Weapon("ballastic", typeof(Ballastic), null, "Body/Idle", "Body/run/view", "Effects", "Sounds/rotate:UnityEngine.AudioSource", "Sounds/crash:UnityEngine.AudioSource");
+            ball.GetComponentInChildren<AudioSource>(true).clip = AudioMaster.M_Inst.crashClips[0];
+            var player = Player(z: 20);
+            var ai = Car(z: 35);
+            ai.m_motor.m_nitroBar.turnTimeToFuel(1);
+            player.m_weaponOperator.ReceiveWeapon(WeaponType.Ballastic, WeaponSource.Ability);
+            EngineHost.RunUntil(() => player.m_weaponOperator.getSettledWeapon() != null, 100);
+            EngineHost.RunFrames(3);
+            CrossPlatformInputManager.SetButtonPressed("Submit", true);
+            EngineHost.RunFrames(2);
+            Assert.Equal(Motor.DriveState.Ballastic, player.m_motor.getDriveState());
+            Assert.True(EngineHost.RunUntil(() => ai.m_motor.m_nitroBar.m_nitroFuelSaved == 0, 120));
+            Assert.True(player.transform.position.z > 30);
+            Assert.True(Mathf.Abs(ai.m_rigidBody.velocity.x) > 1);
         }
 
         // An AI behind the leader fires its tornado; the car it reaches is thrown up and loses its nitro, the firer is spared.

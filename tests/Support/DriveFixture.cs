@@ -19,15 +19,15 @@ namespace Tests.Support
 {
     /// <summary>
     /// A minimal race for driving, weapon and ability tests: the masters the car code reaches under
-    /// TopRoot/Masters, a straight road of 100 m segments along +z, and cars spawned from a vehicle prefab
-    /// through VehicleMaster.LoadVehicle.
+    /// TopRoot/Masters, a closed road 12 m wide whose first segments run 100 m each along +z from the origin
+    /// (the loop closes 60 m to the side), and cars spawned from a vehicle
+    /// prefab through VehicleMaster.LoadVehicle.
     /// </summary>
     public static class DriveFixture
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         public static void Set(object target, string field, object value) => Field(target is Type t ? t : target.GetType(), field).SetValue(target is Type ? null : target, value);
-        public static T Get<T>(object target, string field) => (T)Field(target is Type t ? t : target.GetType(), field).GetValue(target is Type ? null : target);
         static FieldInfo Field(Type type, string name)
         {
             for (var t = type; t != null; t = t.BaseType) { var f = t.GetField(name, All); if (f != null) return f; }
@@ -74,24 +74,35 @@ namespace Tests.Support
         {
             CYBEVIK.Asset.CYBEVIK_Resource.ClearCachedResources();
             Vehicle.ClearCombinedTable();
+            UIPages.M_Inst = null;
+            DataRoot.M_Inst = null;
             Node(CYBEVIK_NodeUtil.TopRoot_Name, null, typeof(CYBEVIK.App.CYBEVIK_App));
             Master<TutorialMaster>(Pro.Def.STR_TutorialMaster);
             Master<PhysicsMaster>(Pro.Def.STR_PhysicsMaster, true).HalfRoadWidth = 6;
-            Master<AudioMaster>(Pro.Def.STR_AudioMaster, true);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(EngineHost.ResourcesPath, "crash.wav"), "");
+            Master<AudioMaster>(Pro.Def.STR_AudioMaster, true).crashClips = new[] { Resources.Load<AudioClip>("crash") };
             Master<CameraControl>(Pro.Def.STR_MainCamera);
             Master<VehicleMaster>(Pro.Def.STR_VehiclesMaster);
             var level = Master<LevelMaster>(Pro.Def.STR_LevelsMaster, true);
             level.m_currentLevelConfig = new LevelConfig { m_AIAdjustment = new AIAdjustmentData(), m_StraightNeed = 100, m_CurveNeed = 100, m_RampNeed = 100 };
             var spline = Node("road", level.transform, typeof(CurvySpline)).GetComponent<CurvySpline>();
-            for (int i = 0; i <= trends.Length; i++)
+            spline.Closed = true;
+            for (int i = 0; i <= trends.Length + 1; i++)
             {
                 var cp = Node("cp" + i, spline.transform, typeof(CurvySplineSegment));
-                cp.transform.position = new Vector3(0, 0, 100 * i);
+                cp.transform.position = i <= trends.Length ? new Vector3(0, 0, 100 * i) : new Vector3(60, 0, 100 * trends.Length);
                 if (i < trends.Length) cp.AddComponent<CYBEVIK_PathConfig>().m_configData = new CYBEVIK_PathConfigData { m_pathTrend = trends[i] };
             }
+            Node("cp", spline.transform, typeof(CurvySplineSegment)).transform.position = new Vector3(60, 0, 0);
+            var cross = Node("cross", level.transform, typeof(CurvySpline)).GetComponent<CurvySpline>();
+            Node("l", cross.transform, typeof(CurvySplineSegment)).transform.position = new Vector3(-6, 0, 0);
+            Node("r", cross.transform, typeof(CurvySplineSegment)).transform.position = new Vector3(6, 0, 0);
+            Node("volume", spline.transform, typeof(FluffyUnderware.Curvy.Generator.Modules.BuildShapeExtrusion))
+                .GetComponent<FluffyUnderware.Curvy.Generator.Modules.BuildShapeExtrusion>().Cross = cross;
             level.m_mainPath = spline;
-            level.CurvyPath = new CYBEVIK_CurvyUtil();
-            level.CurvyPath.init(spline);
+            level.m_mainCross = cross;
+            (level.CurvyPath = new CYBEVIK_CurvyUtil()).init(spline);
+            (level.CurvyCross = new CYBEVIK_CurvyUtil()).init(cross);
             Master<EffectsMaster>(Pro.Def.STR_EffectsMaster, true);
             Master<WeaponsMaster>(Pro.Def.STR_WeaponsMaster, true);
             LevelResult.Init();
@@ -99,15 +110,17 @@ namespace Tests.Support
             return level;
         }
 
-        /// <summary>The vehicle prefab as the code looks it up: body, motor, gearbox, weapon slot, nitro bar, four wheels.</summary>
-        public static GameObject VehiclePrefab(string model, bool assist)
+        /// <summary>The vehicle prefab as the code looks it up: body, motor, transmission (a 3-gear gearbox unless another
+        /// is given), weapon slot, nitro bar, four wheels; and the sounds, colliders and effects holders it loads.</summary>
+        public static GameObject VehiclePrefab(string model, bool assist, Type transmission = null)
         {
             var root = Prefab(Pro.Def.STR_Vehicles + "/" + Pro.Def.STR_vehicle_ + model, typeof(Rigidbody), typeof(Vehicle), typeof(CYBEVIK_LodIOC), typeof(FlipControl));
             if (assist) root.AddComponent<VehicleAssist>();
             Node("body", root.transform);
             Node("motor", root.transform, typeof(GasMotor));
-            var gearbox = Node("transmission", root.transform, typeof(GearboxTransmission)).GetComponent<GearboxTransmission>();
-            gearbox.m_gears = new[] { new Gear { m_ratio = 3 }, new Gear { m_ratio = 2 }, new Gear { m_ratio = 1 } };
+            var box = Node("transmission", root.transform, transmission ?? typeof(GearboxTransmission)).GetComponent<Transmission>();
+            if (box is GearboxTransmission gearbox) gearbox.m_gears = new[] { new Gear { m_ratio = 3 }, new Gear { m_ratio = 2 }, new Gear { m_ratio = 1 } };
+            if (box is ContinuousTransmission cvt) { cvt.minRatio = 1; cvt.maxRatio = 3; cvt.canReverse = true; }
             Node("weapons", root.transform, typeof(WeaponOperator));
             Node("nitro_bar", root.transform);
             foreach (var w in new[] { "FL", "FR", "RL", "RR" })
@@ -143,6 +156,13 @@ namespace Tests.Support
             }
             if (Resources.Load<GameObject>("effects/Explosion_Mass") == null) Prefab("effects/Explosion_Mass", typeof(Pro.Effects.ExplosionTurnMass), typeof(AudioSource));
             return root;
+        }
+
+        /// <summary>The SuperRush weapon prefab: the spout and the three trail effects Rush looks up.</summary>
+        public static GameObject RushWeapon()
+        {
+            const string fx = "SpoutCenter/Effects/", m = "/Outer:CYBEVIK.Effects.CYBEVIK_ParticleSystemMultiplier";
+            return Weapon("rush", typeof(Rush), null, "SpoutCenter/Spout", fx + "FL" + m, fx + "FC" + m, fx + "FR" + m);
         }
 
         /// <summary>
@@ -212,10 +232,10 @@ namespace Tests.Support
 
         /// <summary>Spawns an AI car at z through VehicleMaster and runs frames until its parts have started;
         /// without the assist the test sets the side slip VehicleAssist would compute from wheel contact.</summary>
-        public static Vehicle Car(float z = 10, bool assist = true)
+        public static Vehicle Car(float z = 10, bool assist = true, Type transmission = null)
         {
-            string model = assist ? "car" : "kart";
-            if (Resources.Load<GameObject>(Pro.Def.STR_Vehicles + "/" + Pro.Def.STR_vehicle_ + model) == null) VehiclePrefab(model, assist);
+            string model = (assist ? "car" : "kart") + transmission?.Name;
+            if (Resources.Load<GameObject>(Pro.Def.STR_Vehicles + "/" + Pro.Def.STR_vehicle_ + model) == null) VehiclePrefab(model, assist, transmission);
             return Spawn(true, model, z);
         }
 

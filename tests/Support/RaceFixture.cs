@@ -10,7 +10,6 @@ using Pro.Datas;
 using Pro.Drive;
 using Pro.Level;
 using Pro.Masters;
-using Pro.Tutorial;
 using Pro.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,8 +18,8 @@ namespace Tests.Support
 {
     /// <summary>
     /// The race's prefabs as small stand-ins: TopRoot/SharedMasters, the masters, a level "Ring" (square closed
-    /// spline, 400 m lap; a player and an AI car in vehiclesConfig), the car "vehicle_car" and the uis/Page_* pages.
-    /// Templates sit under an inactive holder and are registered with EngineHost.RegisterResource.
+    /// spline, 400 m lap; the player and AI cars in vehiclesConfig), the car "vehicle_car" and the uis/Page_* pages
+    /// (plus uis/Loading). Templates sit under an inactive holder and are registered with EngineHost.RegisterResource.
     /// </summary>
     public static class RaceFixture
     {
@@ -120,7 +119,7 @@ namespace Tests.Support
             Vehicle.ClearCombinedTable();
             RacingMasters.SetState(RacingState.NotReady);
             SharedMasters.SetResultListener(null);
-            CYBEVIK_App.deltaTime = CYBEVIK_App.fixedDeltaTime = 0;
+            CYBEVIK_App.deltaTime = CYBEVIK_App.fixedDeltaTime = CYBEVIK_App.realDeltaTime = CYBEVIK_App.realtimeSinceStartup = 0;
             LevelMaster.M_TurorialProcess = 0;
         }
 
@@ -147,7 +146,7 @@ namespace Tests.Support
             return shared.GetComponent<SharedMasters>();
         }
 
-        public static void Masters()
+        static void Masters()
         {
             Data();
             Tutorial();
@@ -186,7 +185,6 @@ namespace Tests.Support
             foreach (var f in new[] { "m_frontLevels", "m_rearLevels", "m_batteryLevels", "m_motorLevels", "m_shellLevels" }) Set(pack, f, new int[1]);
             pack.m_batteryPower = new[] { 100f };
             pack.m_shellDurability = new[] { 100f };
-            pack.m_PortraitID = 1;
         }
 
         static void Tutorial()
@@ -195,18 +193,15 @@ namespace Tests.Support
             var ui = Node(tm, "UI");
             Node(ui, "BG");
             Node(Node(ui, "FG", typeof(Image)), "round", typeof(MoveAnim));
-            foreach (var side in new[] { "right", "left" })
-            {
-                var d = Node(tm, "dialog_" + side, typeof(Dialog)).GetComponent<Dialog>();
-                d.m_child = new[] { Node(d.gameObject, "icon0"), Node(d.gameObject, "icon1"), Node(d.gameObject, "icon2"), Node(d.gameObject, "icon3") };
-                d.m_talk = (RectTransform)Node(d.gameObject, "talk").transform;
-                d.m_up_text = Node(d.m_talk, "up", typeof(Text)).GetComponent<Text>();
-                d.m_text = Node(d.m_talk, "text", typeof(TypewriterEffect)).GetComponent<Text>();
-            }
+            var d = Node(tm, "dialog_right", typeof(Dialog)).GetComponent<Dialog>();
+            d.m_child = new[] { Node(d.gameObject, "icon0"), Node(d.gameObject, "icon1") };
+            d.m_talk = (RectTransform)Node(d.gameObject, "talk").transform;
+            d.m_up_text = Node(d.m_talk, "up", typeof(Text)).GetComponent<Text>();
+            d.m_text = Node(d.m_talk, "text", typeof(TypewriterEffect)).GetComponent<Text>();
             Node(tm, "pieces");
         }
 
-        /// <summary>Level "Ring": a closed square spline 100 m a side, a cross whose segments start 12 m apart, config 0 with two cars.</summary>
+        /// <summary>Level "Ring": a closed square spline 100 m a side, a cross whose segments start 12 m apart, config 0 (2 laps).</summary>
         static void Level(int aiCars)
         {
             var path = Prefab("Levels/Ring/LvPath");
@@ -243,7 +238,7 @@ namespace Tests.Support
         {
             var car = Prefab("Vehicles/vehicle_car", typeof(Rigidbody), typeof(Vehicle), typeof(VehicleAssist), typeof(CYBEVIK.Util.CYBEVIK_LodIOC));
             Node(car, "body");
-            Node(car, "motor", typeof(Motor), typeof(ContinuousTransmission));
+            Node(car, "motor", typeof(Motor));
             Node(car, "nitro_bar");
             Node(car, "weapon", typeof(Pro.Prop.WeaponOperator));
             Node(Prefab("Vehicles/sounds"), "crash", typeof(AudioSource));
@@ -279,12 +274,12 @@ namespace Tests.Support
             pp.m_stuckedFlag = N<Image>(g, "stucked");
             pp.m_aimer_green = N<Image>(g, "aimGreen");
             pp.m_aimer_red = N<Image>(g, "aimRed");
-            pp.m_warning = N<Image>(g, "warning");
             pp.m_aiTotalAdjustSlider = N<Slider>(g, "aiSlider");
             pp.m_aiTotalAdjustTxt = N<Text>(g, "aiText");
             pp.m_weaponIcon = N<RollImage>(g, "WeaponView");
             pp.m_weaponIcon.m_spriteIcons = new Sprite[8];
             pp.m_nitroBarView = N<NitroBarView>(g, "NitroBarView");
+            pp.m_nitroBarView.gameObject.AddComponent<Button>();
             Node(pp.m_nitroBarView.gameObject, "bar", typeof(Image));
             Node(pp.m_nitroBarView.gameObject, "bar_fg", typeof(Image));
             pp.m_accountDown = N<AccountDown>(g, "account");
@@ -292,13 +287,17 @@ namespace Tests.Support
             pp.m_pathTrendView = (RectTransform)Node(g, "trend").transform;
             for (int i = 0; i < 3; i++) Node(pp.m_pathTrendView, "t" + i, typeof(Image));
             Node(g, "Ctrl_Pause", typeof(Button));
-            Node(Node(g, "Ctrl_Left"), "ButtonView", typeof(Button));
-            Node(Node(g, "Ctrl_Right"), "ButtonView", typeof(Button));
-            Node(g, "AbilityView", typeof(Button));
+            var icons = Node(g, "awatars", typeof(AwatarIcons));
+            var template = Node(icons, "IconTemplate");
+            foreach (var n in new[] { "frontConnect", "behindConnect" }) Node(template, n);
+            Node(template, "Icon", typeof(Image));
+            var portraits = Node(icons, "portraits");
+            Node(portraits, "p0", typeof(Image));
+            Set(icons.GetComponent<AwatarIcons>(), "m_portraitList", portraits);
 
             var paused = Prefab("uis/Page_Paused", typeof(Page_Paused));
-            foreach (var b in new[] { "Panel_buttons/button_continue", "Panel_buttons/button_restart", "Panel_buttons/button_exit", "button_music", "button_audio" })
-                Path(paused, "All/Panel/" + b, typeof(Button));
+            foreach (var b in new[] { "button_continue", "button_restart", "button_exit" })
+                Path(paused, "All/Panel/Panel_buttons/" + b, typeof(Button));
             foreach (var d in new[] { "uis/Dialog_Restart", "uis/Dialog_ExitGame" })
                 Prefab(d, typeof(Page_Dialog)).GetComponent<Page_Dialog>().m_buttonConfirm = N<Button>(Store.Find(d.Substring(4)).gameObject, "ok");
             EndPage<Page_Win>("uis/Page_Win");
@@ -317,7 +316,6 @@ namespace Tests.Support
             var empty = Prefab("uis/Page_BatteryEmpty", typeof(Page_BatteryEmpty)).GetComponent<Page_BatteryEmpty>();
             Set(empty, "m_diamondCost", N<PicNumberGroup>(empty.gameObject, "cost"));
             Path(empty.gameObject, "All/Buttons/btn_charge", typeof(Button));
-            Path(empty.gameObject, "All/Buttons/btn_end", typeof(Button));
         }
 
         static T EndPage<T>(string path) where T : Page_End

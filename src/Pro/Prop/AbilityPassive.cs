@@ -108,6 +108,8 @@ namespace Pro.Prop
  			case AbilityWorkCondition.OnGotPropBox:
 			case AbilityWorkCondition.OnGoBallastic:
 			case AbilityWorkCondition.OnRankForward:
+			case AbilityWorkCondition.OnTornadoHit:
+			case AbilityWorkCondition.OnMineBombed:
 			{
 				//触发即生效，没有条件进入条件退出，因此为单次触发事件，一旦触发，直接success
 				ret = TriggerResult.Success;

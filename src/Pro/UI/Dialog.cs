@@ -131,7 +131,7 @@ namespace Pro.UI{
             if (str.Length == 2)
             {
                 m_up_text.text = str[0] + ":";
-                m_text.text = str[1];
+                m_type_writer.OnStart(str[1]);
                 
                 m_cur_time = Time.realtimeSinceStartup;
                 m_start_wait = true;
