@@ -13,43 +13,12 @@ namespace Tests.Support
 {
     public static class StartFixture
     {
-        public static readonly string[] Panels = { "m_chooseUpdatePanel", "m_forceUpdatePanel", "m_errorJumpPanel", "m_webErrorPanel", "m_loadAssetsErrorPanel" };
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        /// <summary>The ShellLauncher scene object with the references its serialized fields hold (as stubs/Player builds it).</summary>
-        public static ShellLauncher BuildLauncher(string assetUrl, string appVersion)
-        {
-            var go = new GameObject("ShellLauncher");
-            go.SetActive(false);
-            var launcher = go.AddComponent<ShellLauncher>();
-            launcher.m_assetBundleUrlRelease = assetUrl;
-            Set(launcher, "m_versionInApp", new VersionInfor { m_app_version = appVersion });
-            Set(launcher, "m_loadingTxt", Child<Text>(go, "LoadingText"));
-            Set(launcher, "m_currentVersionTxt", Child<Text>(go, "VersionText"));
-            Child<RawImage>(go, "Splash");
-            foreach (string name in Panels)
-            {
-                var panel = Child<RectTransform>(go, name.Substring(2));
-                Child<Text>(panel.gameObject, "ContentText").text = panel.name;
-                panel.gameObject.SetActive(false);
-                Set(launcher, name, panel);
-            }
-            foreach (var b in new[] { "m_chooseUpdate_OK:m_chooseUpdatePanel", "m_chooseUpdate_Skip:m_chooseUpdatePanel", "m_forceUpdate_OK:m_forceUpdatePanel",
-                "m_errorJump_OK:m_errorJumpPanel", "m_webErrorPanel_OK:m_webErrorPanel", "m_loadAssetsErrorPanel_OK:m_loadAssetsErrorPanel", "m_loadAssetsErrorPanel_mainPage:m_loadAssetsErrorPanel" })
-            {
-                string[] p = b.Split(':');
-                Set(launcher, p[0], Child<Button>(Get<RectTransform>(launcher, p[1]).gameObject, p[0]));
-            }
-            go.SetActive(true);
-            return launcher;
-        }
+        public static string[] Panels => Program.Panels;
 
-        public static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.GetComponent<T>() ?? go.AddComponent<T>();
-        }
+        /// <summary>The ShellLauncher scene object as the start (stubs/Player) builds it.</summary>
+        public static ShellLauncher BuildLauncher(string assetUrl, string appVersion) => Program.BuildLauncher(assetUrl, appVersion);
 
         static FieldInfo Field(Type type, string name)
         {
