@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using CYBEVIK.Struct.Base;
 using LuaInterface;
 using Pro.Masters;
 using Pro.UI;
@@ -296,6 +298,35 @@ namespace Tests
             panel.GetComponent<Button>().onClick.Invoke();
             EngineHost.Step();
             Assert.True(EngineHost.RunUntil(() => Quaternion.Angle(panel.transform.rotation, Quaternion.Euler(0, yaw, 0)) < 0.01f, 60));
+        }
+
+        // J25: the boot finds a Menu and loads the garage instead of a race; StartGame in the garage then drops
+        // the menu and races the asked level (level 0 cannot load) with the garage's result listener.
+        [Fact]
+        public void RotateControl_StartGame_InTheBootedGarage_LoadsTheAskedLevel()
+        {
+            SharedMasters shared = RaceFixture.Scene();
+            CYBEVIK_NodeUtil.TopRoot = shared.transform.parent;
+            RaceFixture.Set(RaceFixture.Store.Find("LevelsMaster").GetComponent<LevelMaster>(), "m_AllLevelNames", new[] { new LevelName("Gone", "", 0), new LevelName("Ring", "", 0) });
+            RaceFixture.Prefab("Masters/GameStarter");
+            new GameObject("ShowPlat").transform.SetParent(RaceFixture.Prefab("menu/VehicleShow").transform);
+            Transform env = RaceFixture.Prefab("menu/Enviroment").transform;
+            Add<Camera>("RenderCamera", env);
+            Add<Camera>("GarageCamera", env).gameObject.AddComponent<RotateControl>();
+            Add<EventSystem>("EventSystem", RaceFixture.Prefab("menu/UI").transform);
+            Menu menu = Add<Menu>("Menu", shared.transform.parent);
+            LevelMaster.M_CurrentLevelID = 0;
+            Assert.True(EngineHost.RunUntil(() => menu.IsAllInited && !shared.transform.Find("LoadMaster/Loading").gameObject.activeSelf, 100));
+            RotateControl garage = menu.GetComponentInChildren<RotateControl>();
+            Assert.False(RacingMasters.ReachState(RacingState.LevelLoaded));
+
+            garage.StartGame(1);
+            Assert.True(EngineHost.RunUntil(() => RacingMasters.ReachState(RacingState.AllLoaded), 300));
+            Assert.True(menu == null && Menu.M_Inst == null);
+            Assert.Equal(1, LevelMaster.M_CurrentLevelID);
+            Assert.Equal("Ring", LevelMaster.M_Inst.CurrentLevelConfig.m_mapName);
+            Assert.Equal(2, VehicleMaster.M_Inst.AllVehicles.Count);
+            Assert.Equal("LvResultListener", typeof(SharedMasters).GetField("M_LevelResultListener", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null).GetType().Name);
         }
     }
 }

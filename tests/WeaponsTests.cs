@@ -1,4 +1,5 @@
 using CYBEVIK.CrossPlatformInput;
+using CYBEVIK.Util.Curcy;
 using Pro;
 using Pro.Drive;
 using Pro.Level;
@@ -285,6 +286,47 @@ namespace Tests
             EngineHost.RunFrames(5);
             Assert.True((block.transform.position - new Vector3(2, 0, 52)).magnitude > 1f);
             Assert.True(EngineHost.RunUntil(() => !block.activeSelf, 300));
+        }
+
+        // A RoadRunner waits for the race, then runs its navi path's lane at its velocity, keeping its height and
+        // turning with the road; a flipped velocity sends it back along the path in its lane.
+        [Fact]
+        public void RoadRunnerFollowsItsNaviPathLaneWhileRacing()
+        {
+            var road = TTrack.Road(null, 100);
+            var cross = TTrack.Cross();
+            var volumes = TTrack.Volumes(road, cross, 0f, 0.5f, 0.5f, 0.5f);
+            var lane = TTrack.Navi(null, volumes, 0f, 0.5f, 1f);
+            foreach (var p in lane.GetComponentsInChildren<NaviPoint>()) p.m_CrossF = 0.7f;
+            TTrack.Level(road, cross, TTrack.Navi(null, volumes, 0f, 1f), lane);
+            var go = TTrack.Node("RoadRunner", null, typeof(Navigator), typeof(RoadRunner));
+            Transform t = go.transform;
+            t.position = new Vector3(10, 1, 4);
+            t.rotation = Quaternion.LookRotation(Vector3.right);
+            var nav = go.GetComponent<Navigator>();
+            var runner = go.GetComponent<RoadRunner>();
+            TTrack.Set(nav, "m_lookAhead", 10);
+            TTrack.Set(runner, "m_naviPathID", 1);
+            TTrack.Set(runner, "m_velocity", 50f);
+            Race(RacingState.BeginAccount);
+            Assert.True(EngineHost.RunUntil(() => runner.IsAllInited, 20));
+            EngineHost.RunFrames(5);
+            Assert.Equal(new Vector3(10, 1, 4), t.position);
+
+            Race(RacingState.Racing);
+            EngineHost.RunFrames(200);
+            // 167 m on: on the second side, in the lane 4 m outside, 1 m up, facing along the road.
+            Assert.Equal(1, nav.m_atPathSegID);
+            Assert.InRange(nav.m_pathDis, 175, 182);
+            Assert.Equal(104, t.position.x, 0);
+            Assert.Equal(1, t.position.y, 1);
+            Assert.True(Vector3.Dot(t.forward, Vector3.forward) > 0.99f);
+            float dis = nav.m_pathDis, z = t.position.z;
+            TTrack.Set(runner, "m_velocity", -50f);
+            EngineHost.RunFrames(60);
+            Assert.InRange(nav.m_pathDis, dis - 52, dis - 48);
+            Assert.Equal(z - 50, t.position.z, 0);
+            Assert.Equal(104, t.position.x, 0);
         }
     }
 }
