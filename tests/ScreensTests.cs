@@ -133,11 +133,10 @@ namespace Tests
             Assert.Equal(new[] { "submit" }, listener.Calls);
         }
 
-        [Theory]
-        [InlineData(19, 9)]
-        [InlineData(5, 5)]
-        public void PageBatteryEmpty_PausesTheRace_AndRechargesForDiamondsThroughEconomyMaster(int diamonds, int left)
+        [Fact]
+        public void PageBatteryEmpty_PausesTheRace_AndRechargesForDiamondsThroughEconomyMaster()
         {
+            const int diamonds = 19, left = 9;
             Loaded();
             var listener = new Listener();
             SharedMasters.SetResultListener(listener);

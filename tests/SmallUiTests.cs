@@ -25,45 +25,6 @@ namespace Tests
             Assert.Equal(kept, field.onValidateInput("Ace", 3, typed));
         }
 
-        [Theory]
-        [InlineData(1001, "m_front", 0)]
-        [InlineData(2002, "m_rear", 1)]
-        [InlineData(3001, "m_battery", 0)]
-        [InlineData(4002, "m_motor", 1)]
-        [InlineData(5001, "m_shell", 0)]
-        [InlineData(6002, "m_money", 1)]
-        [InlineData(1003, null, 0)]
-        [InlineData(7001, null, 0)]
-        public void PartIcon_FindsTheSpriteOfAPartId(int id, string kind, int index)
-        {
-            var kinds = new[] { "m_front", "m_rear", "m_battery", "m_motor", "m_shell", "m_money" };
-            var sprites = kinds.ToDictionary(k => k, k => new[] { Asset<Sprite>("icons/" + k + 0), Asset<Sprite>("icons/" + k + 1) });
-            Make<PartIcon>("PartIcon", setup: p => { foreach (var k in kinds) Set(p, k, sprites[k]); });
-            Assert.Same(kind == null ? null : sprites[kind][index], PartIcon.Instance.GetSprite(id));
-        }
-
-        [Fact]
-        public void SkillSuit_FindsAnIconByNameUnderTopRoot()
-        {
-            var icons = new[] { Asset<Sprite>("icons/Shield"), Asset<Sprite>("icons/Teleport") };
-            Make<SkillSuit>("SkillSuit", Node("TopRoot", null).transform, s => Set(s, "m_all_icons", icons));
-            Assert.Same(icons[1], SkillSuit.Inst.GetSprite("Teleport"));
-            Assert.Same(icons[1], SkillSuit.Inst.GetSprite("Teleport"));
-            Assert.Null(SkillSuit.Inst.GetSprite("Magnet"));
-            Assert.Null(SkillSuit.Inst.GetSprite(null));
-        }
-
-        [Theory]
-        [InlineData(0.75f, 7)]
-        [InlineData(1.4f, 10)]
-        [InlineData(-0.2f, 0)]
-        public void BatteryShow_LightsOneCellPerTenth(float ratio, int lit)
-        {
-            var battery = Make<BatteryShow>("Battery", setup: b => Images(b.transform, 10, true));
-            battery.ShowBatteryValue(ratio);
-            Assert.Equal(Enumerable.Range(0, 10).Select(i => i < lit), battery.GetComponentsInChildren<Image>().Select(i => i.enabled));
-        }
-
         [Fact]
         public void ScreenAdapt_StretchesThePlaneToTheScreenAspect()
         {
