@@ -27,12 +27,7 @@ namespace Tests.Support
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        public static void Set(object target, string field, object value) => Field(target is Type t ? t : target.GetType(), field).SetValue(target is Type ? null : target, value);
-        static FieldInfo Field(Type type, string name)
-        {
-            for (var t = type; t != null; t = t.BaseType) { var f = t.GetField(name, All); if (f != null) return f; }
-            throw new MissingFieldException(type.Name, name);
-        }
+        public static void Set(object target, string field, object value) => Fields.Set(target, field, value);
 
         /// <summary>Sets the race state as RacingMasters keeps it, without the side effects of SetState.</summary>
         public static void Race(RacingState state) => Set(typeof(RacingMasters), "M_RacingState", state);

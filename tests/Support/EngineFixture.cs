@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -46,5 +47,28 @@ namespace Tests.Support
             EngineHost.Reset();
             try { Directory.Delete(Root, true); } catch (IOException) { }
         }
+    }
+
+    /// <summary>
+    /// Field access as a prefab or the engine would write it: private, inherited or static fields;
+    /// the target may be a Type for a static field.
+    /// </summary>
+    public static class Fields
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        public static FieldInfo Find(object target, string name)
+        {
+            Type type = target as Type ?? target.GetType();
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) return f;
+            }
+            throw new MissingFieldException(type.Name, name);
+        }
+
+        public static void Set(object target, string name, object value) => Find(target, name).SetValue(target is Type ? null : target, value);
+        public static T Get<T>(object target, string name) => (T)Find(target, name).GetValue(target is Type ? null : target);
     }
 }

@@ -40,15 +40,7 @@ namespace Tests.Support
         }
 
         /// <summary>Sets a (private or inherited) serialized field, as a prefab would.</summary>
-        protected static void Set(object o, string field, object value)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(o, value); return; }
-            }
-            throw new MissingFieldException(o.GetType().Name, field);
-        }
+        protected static void Set(object o, string field, object value) => Fields.Set(o, field, value);
 
         /// <summary>A part as its prefab holds it: the JSON's values, every other serialized object present and empty.</summary>
         static T Part<T>(string json)

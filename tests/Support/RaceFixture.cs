@@ -99,18 +99,8 @@ namespace Tests.Support
             return go;
         }
 
-        static FieldInfo Field(Type t, string name)
-        {
-            for (; t != null; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return f;
-            }
-            throw new MissingFieldException(name);
-        }
-
-        public static void Set(object o, string field, object value) => Field(o.GetType(), field).SetValue(o, value);
-        public static T Get<T>(object o, string field) => (T)Field(o.GetType(), field).GetValue(o);
+        public static void Set(object o, string field, object value) => Fields.Set(o, field, value);
+        public static T Get<T>(object o, string field) => Fields.Get<T>(o, field);
 
         /// <summary>Resets the game's static caches that outlive an engine reset.</summary>
         public static void ResetStatics()

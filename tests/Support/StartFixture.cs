@@ -13,23 +13,13 @@ namespace Tests.Support
 {
     public static class StartFixture
     {
-        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
         public static string[] Panels => Program.Panels;
 
         /// <summary>The ShellLauncher scene object as the start (stubs/Player) builds it.</summary>
         public static ShellLauncher BuildLauncher(string assetUrl, string appVersion) => Program.BuildLauncher(assetUrl, appVersion);
 
-        static FieldInfo Field(Type type, string name)
-        {
-            for (; type != null; type = type.BaseType)
-                if (type.GetField(name, All) is FieldInfo f) return f;
-            throw new MissingFieldException(name);
-        }
-
-        /// <summary>Sets a field (private or inherited); target is the object, or a Type for a static field.</summary>
-        public static void Set(object target, string name, object value) => Field(target as Type ?? target.GetType(), name).SetValue(target is Type ? null : target, value);
-        public static T Get<T>(object target, string name) => (T)Field(target as Type ?? target.GetType(), name).GetValue(target is Type ? null : target);
+        public static void Set(object target, string name, object value) => Fields.Set(target, name, value);
+        public static T Get<T>(object target, string name) => Fields.Get<T>(target, name);
 
         /// <summary>Names of the launcher's panels that are showing.</summary>
         public static List<string> ShownPanels(ShellLauncher launcher)

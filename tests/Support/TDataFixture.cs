@@ -14,15 +14,7 @@ namespace Tests.Support
     public static class TData
     {
         /// <summary>Sets a (private, inherited) field; o may be a Type for a static field.</summary>
-        public static void Set(object o, string field, object value)
-        {
-            for (Type t = o as Type ?? o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(f.IsStatic ? null : o, value); return; }
-            }
-            throw new MissingFieldException(o.ToString(), field);
-        }
+        public static void Set(object o, string field, object value) => Fields.Set(o, field, value);
 
         public static T Node<T>(Transform parent, string name) where T : Component
         {

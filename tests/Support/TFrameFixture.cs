@@ -21,15 +21,7 @@ namespace Tests.Support
         }
 
         /// <summary>Sets a (possibly private, inherited) serialized field.</summary>
-        public static void Set(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(target, value); return; }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
+        public static void Set(object target, string field, object value) => Fields.Set(target, field, value);
 
         public static Sprite NewSprite() => (Sprite)Activator.CreateInstance(typeof(Sprite), true);
 

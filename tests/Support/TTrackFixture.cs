@@ -19,25 +19,8 @@ namespace Tests.Support
     {
         public static readonly Vector3[] Square = { new Vector3(0, 0, 0), new Vector3(100, 0, 0), new Vector3(100, 0, 100), new Vector3(0, 0, 100) };
 
-        public static void Set(object target, string field, object value)
-        {
-            for (Type t = target as Type ?? target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(target is Type ? null : target, value); return; }
-            }
-            throw new MissingFieldException(target.ToString(), field);
-        }
-
-        public static T Get<T>(object target, string field)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return (T)f.GetValue(target);
-            }
-            throw new MissingFieldException(target.ToString(), field);
-        }
+        public static void Set(object target, string field, object value) => Fields.Set(target, field, value);
+        public static T Get<T>(object target, string field) => Fields.Get<T>(target, field);
 
         public static GameObject Node(string name, Transform parent, params Type[] components)
         {

@@ -32,15 +32,7 @@ namespace Tests.Support
         }
 
         /// <summary>Sets a (private, inherited or static) field; o may be a Type for a static one.</summary>
-        protected static void Set(object o, string field, object value)
-        {
-            for (Type t = o as Type ?? o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(f.IsStatic ? null : o, value); return; }
-            }
-            throw new MissingFieldException(o.ToString(), field);
-        }
+        protected static void Set(object o, string field, object value) => Fields.Set(o, field, value);
 
         /// <summary>A blank file under Resources loaded as T (a clip, sprite or animation clip named after the file).</summary>
         protected T Asset<T>(string path, string ext = ".asset") where T : UnityEngine.Object
