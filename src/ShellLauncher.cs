@@ -369,6 +369,8 @@ public class ShellLauncher : CYBEVIK.App.CYBEVIK_App,CYBEVIK.Asset.CYBEVIK_Asset
     {
         showStateInfor("检查资源更新");
         m_errorInLoadingAssets = null;
+        CYBEVIK_AssetManager.Inst.loadAllWeb(this, filterFunc);
+        while (CYBEVIK_AssetManager.Inst.InLoading) yield return null;
 
         if (m_errorInLoadingAssets != null)
         {
@@ -572,6 +574,7 @@ public class ShellLauncher : CYBEVIK.App.CYBEVIK_App,CYBEVIK.Asset.CYBEVIK_Asset
         m_forceUpdatePanel.gameObject.SetActive(false);
         m_errorJumpPanel.gameObject.SetActive(false);
         m_webErrorPanel.gameObject.SetActive(false);
+        m_loadAssetsErrorPanel.gameObject.SetActive(false);
         m_loadingTxt.gameObject.SetActive(true);
     }
 

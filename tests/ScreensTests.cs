@@ -219,7 +219,7 @@ namespace Tests
             EngineHost.RunFrames(30);
             Assert.Equal("", stats.fpsText.text);
             EngineHost.RunUntil(() => stats.fpsText.text != "", 60);
-            Assert.Equal("FPS: 59", stats.fpsText.text);
+            Assert.Equal("FPS: 60", stats.fpsText.text);
         }
     }
 }

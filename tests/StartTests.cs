@@ -20,27 +20,46 @@ namespace Tests
 
         static string Json(string version) => "{\"m_app_version\":\"" + version + "\"}";
 
-        LoopbackServer Cdn(string serverVersion, int port = 0)
+        // The asset server: the app version and the asset version table (empty: no bundles to check).
+        LoopbackServer Cdn(string serverVersion, int port = 0, string assetTable = "")
         {
             WriteFile("cdn/app_version_json.txt", Json(serverVersion));
+            WriteFile("cdn/asset_version.txt", assetTable);
             return new LoopbackServer(Dir("cdn"), port);
         }
+
+        // A PackFolder/LZMA pack of one file, as the asset tools write it.
+        void Pack(string target, string file, string text)
+        {
+            string folder = Dir("pack_" + Path.GetFileNameWithoutExtension(target));
+            File.WriteAllText(Path.Combine(folder, file), text);
+            var pack = new PackFolder();
+            pack.ListFiles(folder);
+            pack.WriteToFile(Path.Combine(Dir(Path.GetDirectoryName(target)), Path.GetFileName(target)), true);
+        }
+
+        const string PatchTable = "patch.7z,7\r\nlevels_ring.abp,1\r\n";
 
         void InstalledBefore(string version) => WriteFile("persistent/abc/app_version_json.txt", Json(version));
         void TopRootPrefab() => WriteFile("Resources/Top/TopRoot.prefab", "");
         string Abc(string rel) => Path.Combine(Root, "persistent", "abc", rel);
 
         [Fact]
-        public void Launcher_ServerVersionEqualsApp_LaunchesGameEntry()
+        public void Launcher_ServerVersionEqualsApp_DownloadsListedBundles_LaunchesGameEntry()
         {
             InstalledBefore("1.1.4");
             TopRootPrefab();
             Application.targetFrameRate = -1;
-            using var cdn = Cdn("1.1.4");
+            Pack("cdn/patch.7z", "notes.txt", "patch 1");
+            using var cdn = Cdn("1.1.4", 0, PatchTable);
             var launcher = BuildLauncher(cdn.Url, "1.1.4");
 
             Assert.True(Run(() => KeyboardListener != null));
             Assert.Contains("GET app_version_json.txt", cdn.Requests);
+            Assert.Contains("GET patch.7z", cdn.Requests);
+            Assert.DoesNotContain("GET levels_ring.abp", cdn.Requests); // the launcher's filter leaves levels out
+            Assert.Equal("patch 1", File.ReadAllText(Abc("patch/notes.txt")));
+            Assert.Contains("patch.7z,7", File.ReadAllText(Abc("asset_version.txt")));
             Assert.True(launcher == null); // GameEntry told the shell, which removed itself
             Assert.Null(GameObject.Find("GameEntry"));
             Assert.Equal(cdn.Url, CYBEVIK_AssetManager.Inst.AssetUrl);
@@ -85,6 +104,25 @@ namespace Tests
             Get<Button>(launcher, "m_webErrorPanel_OK").onClick.Invoke();
             Assert.Empty(ShownPanels(launcher));
             Assert.True(Run(() => KeyboardListener != null));
+        }
+
+        [Fact]
+        public void Launcher_ListedBundleMissingOnServer_ShowsLoadAssetsErrorPanel_OkRetriesAndLaunches()
+        {
+            InstalledBefore("1.1.4");
+            TopRootPrefab();
+            using var cdn = Cdn("1.1.4", 0, PatchTable);
+            var launcher = BuildLauncher(cdn.Url, "1.1.4");
+
+            Assert.True(Run(() => ShownPanels(launcher).Count > 0));
+            Assert.Equal(new[] { "m_loadAssetsErrorPanel" }, ShownPanels(launcher));
+            Assert.Null(KeyboardListener);
+
+            Pack("cdn/patch.7z", "notes.txt", "patch 1");
+            Get<Button>(launcher, "m_loadAssetsErrorPanel_OK").onClick.Invoke();
+            Assert.Empty(ShownPanels(launcher));
+            Assert.True(Run(() => KeyboardListener != null));
+            Assert.Equal("patch 1", File.ReadAllText(Abc("patch/notes.txt")));
         }
 
         [Fact]

@@ -1,6 +1,9 @@
 using System.Linq;
+using CYBEVIK.Asset;
 using CYBEVIK.Util.Curcy;
+using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Generator;
+using FluffyUnderware.Curvy.Generator.Modules;
 using Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -126,10 +129,13 @@ namespace Tests
             Assert.Equal(200, volume.OutVolume.GetData<CGVolume>().Length, 2);
 
             road.transform.GetChild(1).position = new Vector3(150, 0, 0);
-            levelPath.GetComponent<CYBEVIK_CurvyIniter>().doFistInit();
+            EngineHost.RegisterResource("levels/Ring/lv_path", levelPath);
+            var clone = CYBEVIK_Resource.LoadGameObject("levels/Ring/lv_path");
+            EngineHost.RunFrames(1);
+            Assert.Null(clone.GetComponent<CYBEVIK_CurvyIniter>()); // ran on load, then disposed itself
             float lap = 150 + Mathf.Sqrt(50 * 50 + 100 * 100) + 200;
-            Assert.Equal(lap, road.Length, 2);
-            Assert.Equal(lap / 2, volume.OutVolume.GetData<CGVolume>().Length, 2);
+            Assert.Equal(lap, clone.transform.Find("MainRoad").GetComponent<CurvySpline>().Length, 2);
+            Assert.Equal(lap / 2, clone.transform.Find("MainRoad/generator/volume0").GetComponent<BuildShapeExtrusion>().OutVolume.GetData<CGVolume>().Length, 2);
         }
     }
 }

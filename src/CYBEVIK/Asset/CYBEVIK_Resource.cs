@@ -147,9 +147,7 @@ namespace CYBEVIK.Asset
                     cloned.transform.SetParent(parent);
                 }
 
-                // GetComponentsInChildren with no argument skips inactive objects. The clone is
-                // still inactive here, so whether any initers are found depends on how that call
-                // treats an inactive root.
+                // Only the root's initers are found: the root is always searched, its children are inactive here and skipped.
                 CYBEVIK_FirstIniter[] initers = cloned.GetComponentsInChildren<CYBEVIK_FirstIniter>();
 
                 for (int i = 0; i < initers.Length; i++)

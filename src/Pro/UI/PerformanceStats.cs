@@ -21,7 +21,7 @@ namespace Pro.UI
             // with that second's frame count.
             if (fpsUpdateTime == 0)
             {
-                fpsText.text = "FPS: " + frames.ToString();
+                fpsText.text = "FPS: " + (frames + 1).ToString();
                 fpsUpdateTime = 1;
                 frames = 0;
             }

@@ -100,12 +100,13 @@ namespace UnityEngine
         T[] Collect<T>(bool inactive, bool children, bool all)
         {
             var list = new List<T>();
-            Collect(this, inactive, children, all, list);
+            Collect(this, inactive, children, all, list, all);
             return list.ToArray();
         }
-        static void Collect<T>(GameObject g, bool inactive, bool children, bool all, List<T> into)
+        // The plural forms (all) always search the object they are called on; children only when active unless inactive is asked.
+        static void Collect<T>(GameObject g, bool inactive, bool children, bool all, List<T> into, bool self = false)
         {
-            if (!inactive && children && !g.activeInHierarchy) return;
+            if (!self && !inactive && children && !g.activeInHierarchy) return;
             foreach (var c in g.m_components)
                 if (Alive(c) && c is T t) { into.Add(t); if (!all) return; }
             if (!children) return;
