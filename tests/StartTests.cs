@@ -28,13 +28,11 @@ namespace Tests
             return new LoopbackServer(Dir("cdn"), port);
         }
 
-        // A PackFolder/LZMA pack of one file, as the asset tools write it.
-        void Pack(string target, string file, string text)
+        // A PackFolder/LZMA pack of a folder's files, as the asset tools write it.
+        void Pack(string folder, string target)
         {
-            string folder = Dir("pack_" + Path.GetFileNameWithoutExtension(target));
-            File.WriteAllText(Path.Combine(folder, file), text);
             var pack = new PackFolder();
-            pack.ListFiles(folder);
+            pack.ListFiles(Dir(folder));
             pack.WriteToFile(Path.Combine(Dir(Path.GetDirectoryName(target)), Path.GetFileName(target)), true);
         }
 
@@ -50,7 +48,8 @@ namespace Tests
             InstalledBefore("1.1.4");
             TopRootPrefab();
             Application.targetFrameRate = -1;
-            Pack("cdn/patch.7z", "notes.txt", "patch 1");
+            WriteFile("patch/notes.txt", "patch 1");
+            Pack("patch", "cdn/patch.7z");
             using var cdn = Cdn("1.1.4", 0, PatchTable);
             var launcher = BuildLauncher(cdn.Url, "1.1.4");
 
@@ -118,7 +117,8 @@ namespace Tests
             Assert.Equal(new[] { "m_loadAssetsErrorPanel" }, ShownPanels(launcher));
             Assert.Null(KeyboardListener);
 
-            Pack("cdn/patch.7z", "notes.txt", "patch 1");
+            WriteFile("patch/notes.txt", "patch 1");
+            Pack("patch", "cdn/patch.7z");
             Get<Button>(launcher, "m_loadAssetsErrorPanel_OK").onClick.Invoke();
             Assert.Empty(ShownPanels(launcher));
             Assert.True(Run(() => KeyboardListener != null));
@@ -130,9 +130,7 @@ namespace Tests
         {
             WriteFile("pack/lua/main.lua", "print(1)");
             WriteFile("pack/cfg.txt", "cfg");
-            var pack = new PackFolder();
-            pack.ListFiles(Dir("pack"));
-            pack.WriteToFile(Path.Combine(Dir("StreamingAssets/abs"), "data.7z"), true);
+            Pack("pack", "StreamingAssets/abs/data.7z");
             WriteFile("StreamingAssets/abs/asset_version.txt", "data.7z,123\r\n");
             WriteFile("persistent/abc/Lua/old.lua", "stale"); // app 1.1.4 wipes the cached Lua folder
             TopRootPrefab();
