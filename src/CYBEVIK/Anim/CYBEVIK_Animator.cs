@@ -76,12 +76,12 @@ namespace CYBEVIK.Anim
                 return false;
             }
             // During a transition this returns true only while the current state is not yet
-            // stateName; outside a transition it always returns true whatever is playing.
+            // stateName; outside a transition it returns whether the current state is stateName.
             if (thisAnims[0].IsInTransition(0))
             {
                 return !thisAnims[0].GetCurrentAnimatorStateInfo(0).IsName(stateName);
             }
-            return true;
+            return thisAnims[0].GetCurrentAnimatorStateInfo(0).IsName(stateName);
         }
 
         /// <summary>
