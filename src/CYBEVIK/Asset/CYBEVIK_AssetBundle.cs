@@ -179,10 +179,13 @@ namespace CYBEVIK.Asset
         {
             if (m_bundle == null)
             {
-                // Unlike getBundle, a failed read here is not checked and the following
-                // GetAllAssetNames runs on a null bundle.
+                // As in getBundle, a failed read leaves the bundle null and nothing is loaded.
                 byte[] data = CYBEVIK_IOUtil.ReadFromABC(m_bundleName);
                 m_bundle = CreateBundle(data);
+            }
+            if (m_bundle == null)
+            {
+                return new Object[0];
             }
             string[] names = m_bundle.GetAllAssetNames();
             Object[] assets = new Object[names.Length];
