@@ -73,6 +73,28 @@ namespace Tests
             Assert.False(CYBEVIK_AssetManager.Inst.InLoading);
         }
 
+        // A bundle whose download fails keeps its old version, so the next run fetches it again.
+        [Fact]
+        public void AssetManager_LoadAllWeb_FailedDownload_IsFetchedAgainNextTime()
+        {
+            WriteFile("cdn/asset_version.txt", "ui.abp,2\r\n");
+            WriteFile("persistent/abc/asset_version.txt", "ui.abp,1\r\n");
+            WriteFile("persistent/abc/ui.abp", "UI1");
+            using var cdn = new LoopbackServer(Dir("cdn"));
+            CYBEVIK_AssetManager.Inst.AssetUrl = cdn.Url;
+            var listener = new Listener();
+            CYBEVIK_AssetManager.Inst.loadAllWeb(listener);
+            Assert.True(Run(() => listener.done));
+            Assert.StartsWith("下载失败", listener.error);
+            Assert.Contains("ui.abp,1", File.ReadAllLines(Abc("asset_version.txt")));
+
+            WriteFile("cdn/ui.abp", "UI2");
+            listener = new Listener();
+            CYBEVIK_AssetManager.Inst.loadAllWeb(listener);
+            Assert.True(Run(() => listener.done));
+            Assert.Equal("UI2", File.ReadAllText(Abc("ui.abp")));
+        }
+
         [Fact]
         public void AssetManager_LoadAllWeb_WithoutServerTable_FinishesWithError()
         {

@@ -256,6 +256,19 @@ namespace CYBEVIK.Asset
             }
             if (!m_versionMgr.isReady())
             {
+                // Waits one frame so loadWeb has stored m_loadProcess before it is cleared here.
+                yield return null;
+                var failedListeners = m_listeners;
+                m_listeners = new List<CYBEVIK_AssetListener>();
+                m_loadingList.Clear();
+                m_totalNum = 0; m_loadedNum = 0; m_newNum = 0;
+                m_loadingBundle = null;
+                m_inLoading = false;
+                m_loadProcess = null;
+                for (var i = 0; i < failedListeners.Count; i++)
+                {
+                    failedListeners[i].onFinished("未能获取到资源版本表!", 0, 0, 0);
+                }
                 yield break;
             }
 
@@ -306,12 +319,11 @@ namespace CYBEVIK.Asset
                                 }
                             }
                             m_newNum++;
+                            // The local version is updated only after a successful download, so a
+                            // failed bundle is flagged for download next time.
+                            m_versionMgr.updateVersion(m_loadingBundle, webVersionItem);
                         }
                         www.Dispose();
-
-                        // The local version is updated even when the download failed, so a failed
-                        // bundle may not be flagged for download next time.
-                        m_versionMgr.updateVersion(m_loadingBundle, webVersionItem);
                     }
                 }
 
@@ -359,7 +371,7 @@ namespace CYBEVIK.Asset
             if (version == null) return false;
             if (getLoadedBundle(name) != null) return false;
             CYBEVIK_AssetBundle abundle = new CYBEVIK_AssetBundle(name, bundle, version);
-            m_bundles.Add(name, abundle);
+            m_bundles[name] = abundle;
 
             if (version.m_dependList != null && version.m_dependList.Length > 0)
             {
@@ -523,8 +535,7 @@ namespace CYBEVIK.Asset
 
         /// <summary>
         /// Search order: the asset's own bundle, then its resource bundle, then each direct
-        /// dependency. Dependencies are searched with searchDependList false, so lookup stops at
-        /// one level.
+        /// dependency. Each dependency bundle is searched directly, so lookup stops at one level.
         /// </summary>
         public T loadAsset<T>(string assetPath, bool searchDependList = true) where T : UnityEngine.Object
         {
@@ -560,7 +571,9 @@ namespace CYBEVIK.Asset
                                     {
                                         if (dBundle != null)
                                         {
-                                            returnAsset = this.loadAsset<T>(dBundle, false);//依赖只用本级包，不再包含深度依赖
+                                            var dBundleName = dBundle.EndsWith(CYBEVIK_Resource.STR_ABP) ? dBundle : dBundle + CYBEVIK_Resource.STR_ABP;
+                                            var depBundle = getBundle(dBundleName);
+                                            if (depBundle != null) returnAsset = depBundle.loadAsset<T>(assetName);//依赖只用本级包，不再包含深度依赖
                                             if (returnAsset != null) break;
                                         }
                                     }
