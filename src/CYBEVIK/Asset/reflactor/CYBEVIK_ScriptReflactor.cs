@@ -58,9 +58,12 @@ namespace CYBEVIK.Asset.reflactor
             if (m_linksReflactor != null)
             {
                 Type targetType = CYBEVIK_IOUtil.LoadCustomType(m_typeName);
-                MonoBehaviour mb = gameObject.GetComponent(targetType) as MonoBehaviour;
-                mb.SendMessage("onWriteOutLinks", SendMessageOptions.DontRequireReceiver);
-                m_linksReflactor.writeOut(mb);
+                MonoBehaviour mb = targetType != null ? gameObject.GetComponent(targetType) as MonoBehaviour : null;
+                if (mb != null)
+                {
+                    mb.SendMessage("onWriteOutLinks", SendMessageOptions.DontRequireReceiver);
+                    m_linksReflactor.writeOut(mb);
+                }
 
             }
         }
