@@ -76,6 +76,11 @@ namespace CYBEVIK.Audio
 				return;
 			}
 
+			// Without a default listener to hand back to, the camera's listener stays enabled.
+			if (m_defaultAudioListener == null) {
+				return;
+			}
+
 			m_activeAudioListener.enabled = false;
 			m_activeAudioListener = m_defaultAudioListener;
 			m_activeAudioListener.enabled = true;
