@@ -94,7 +94,7 @@ namespace CYBEVIK.CrossPlatformInput
                 else if (Input.GetTouch(i).fingerId == m_id)
                 {
                     //鼠标抬起或者手指抬起
-                    if (touch.phase == TouchPhase.Ended)
+                    if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
                         // The followed finger lifted, so the button is released.
                         CrossPlatformInputManager.SetButtonPressed(virtualBtnName, false);
