@@ -116,7 +116,7 @@ namespace CYBEVIK.CrossPlatformInput
         }
         public void excute()
         {
-            foreach (Action _event in m_events)
+            foreach (Action _event in m_events.ToArray())
             {
                 _event();
             }
