@@ -11,7 +11,7 @@ namespace CYBEVIK.Data
     /// 这些数值又需要提升
     /// </summary>
     [Serializable]
-    public class CYBEVIK_DataValue
+    public class CYBEVIK_DataValue : ISerializationCallbackReceiver
     {
         /// <summary>
         /// 基础数值
@@ -65,6 +65,15 @@ namespace CYBEVIK.Data
         public void update()
         {
             m_value = m_base;
+        }
+
+        void ISerializationCallbackReceiver.OnBeforeSerialize()
+        {
+        }
+
+        void ISerializationCallbackReceiver.OnAfterDeserialize()
+        {
+            update();
         }
 
         /// <summary>

@@ -10,6 +10,12 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
+    public interface ISerializationCallbackReceiver
+    {
+        void OnBeforeSerialize();
+        void OnAfterDeserialize();
+    }
+
     public static class JsonUtility
     {
         const int MaxDepth = 10;
