@@ -109,6 +109,9 @@ namespace CYBEVIK.Effects
         */
         public void destroy()
         {
+            if (this.m_CYBEVIK_GoNode != null)
+                Object.Destroy(this.m_CYBEVIK_GoNode);
+            this.m_CYBEVIK_GoNode = null;
             this.m_ParticleSystem = null;
             this.m_ParticleTransform = null;
         }
