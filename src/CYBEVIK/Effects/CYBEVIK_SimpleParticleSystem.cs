@@ -70,7 +70,7 @@ namespace CYBEVIK.Effects
 
         [NonSerialized]
         [Tooltip("粒子速度百分比，对粒子速度进行调节")]
-        protected float m_speedPercent;
+        protected float m_speedPercent = 1.0f;
 
         /*
             OnInitContacts 功能组件初始化
