@@ -41,6 +41,8 @@ namespace CYBEVIK.Effects
         public Vector2[] m_uvs;
         [NonSerialized, Tooltip("所有三角形(顶点ID)数组")]
         public int[] m_triangles;
+        [NonSerialized, Tooltip("网格是否需要刷新")]
+        private bool m_meshDirty;
 
 
         /// <summary>
@@ -111,6 +113,7 @@ namespace CYBEVIK.Effects
             if (line != null)
             {
                 line.stopTrail();
+                m_meshDirty = true;
             }
         }
         void LateUpdate()
@@ -130,8 +133,9 @@ namespace CYBEVIK.Effects
                 }
                 //三角形已经变更，需要刷新
                 //指定目标的轨迹有变化,需要刷新
-                if (flag)
+                if (flag || m_meshDirty)
                 {
+                    m_meshDirty = false;
                     // Cleared first because assigning vertices that no longer match the old
                     // triangles would be rejected by the mesh.
                     m_mesh.Clear();
