@@ -24,13 +24,14 @@ namespace CYBEVIK.IO
         private float m_timeOut = 10;
 
         //读取缓存
-        private static byte[] m_cache = new byte[1048576];
+        private byte[] m_cache = new byte[1048576];
 
         public CYBEVIK_HttpFileReader(string url = null)
         {
             m_url = url;
-            // The constructor starts downloading immediately.
-            startConnect(null);
+            // The constructor starts downloading immediately when a url is given.
+            if (url != null)
+                startConnect(null);
         }
         /// <summary>
         /// 超时时限，单位为秒
