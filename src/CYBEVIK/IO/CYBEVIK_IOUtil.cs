@@ -277,7 +277,6 @@ namespace CYBEVIK.IO
                 if (paramsSend != null)
                 {
                     request.Method = "POST";
-                    respStream = request.GetRequestStream();
 
                     // paramsSend is already known to be non-null here, so the ContentLength = 0
                     // branch is never taken.
