@@ -80,7 +80,13 @@ namespace CYBEVIK.IO
             catch (Exception e)
             {
                 Debug.LogError("Log Server Ecception:" + e.Message);
-                m_clientSocket.Shutdown(SocketShutdown.Both);
+                try
+                {
+                    m_clientSocket.Shutdown(SocketShutdown.Both);
+                }
+                catch (SocketException)
+                {
+                }
                 m_clientSocket.Close();
                 m_clientSocket = null;
                 M_Started = false;
