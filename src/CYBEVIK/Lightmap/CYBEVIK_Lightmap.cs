@@ -103,6 +103,7 @@ namespace CYBEVIK.Lightmap
 
                 renderer.lightmapIndex = da.lightmapIndex;
                 renderer.lightmapScaleOffset = da.lightmapScaleOffset;
+                renderer.realtimeLightmapIndex = da.realtimeLightmapIndex;
                 renderer.realtimeLightmapScaleOffset = da.realtimeLightmapScaleOffset;
             }
         }
