@@ -134,9 +134,9 @@ namespace CYBEVIK.Physical
 
         private Vector3 centerOffset(float sx, float sy, float sz)
         {
-            // Extents are already half sizes, so halving again puts the points at a quarter of the
-            // full box size.
-            Vector3 center = new Vector3(sx*this.m_extends.x/2, sy*this.m_extends.y/2, sz*this.m_extends.z/2);
+            // Extents are already half sizes, so they place the points on the box surface
+            // directly.
+            Vector3 center = new Vector3(sx*this.m_extends.x, sy*this.m_extends.y, sz*this.m_extends.z);
             // Skipped for identity, where rotating would leave the vector unchanged.
             if (this.m_rotation!=Quaternion.identity)
                 center = this.m_rotation * center;
