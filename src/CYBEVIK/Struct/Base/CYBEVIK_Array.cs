@@ -130,9 +130,9 @@ namespace CYBEVIK.Struct.Base
 			for (int i = 0; i < m_length; i++)
 			{
 				{
-					// Calls Equals on the stored item, so a null element stored in a
-					// reference-type array throws here.
-					if (m_datas[i].Equals(element))
+					// Compares through object.Equals, so a null element stored in a
+					// reference-type array is matched without throwing.
+					if (object.Equals(m_datas[i], element))
 					{
 						return true;
 					}
@@ -165,7 +165,7 @@ namespace CYBEVIK.Struct.Base
 			for (int i = 0; i < m_length; i++)
 			{
 				{
-					if (m_datas[i].Equals(element))
+					if (object.Equals(m_datas[i], element))
 					{
 						return i;
 					}
