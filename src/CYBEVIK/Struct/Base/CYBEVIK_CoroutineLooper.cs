@@ -41,8 +41,8 @@ namespace CYBEVIK.Struct.Base
         {
             if (m_coroutine != null)
             {
-                // Stops the loop on CYBEVIK_App.Inst, not on the runner it was started on.
-                CYBEVIK.App.CYBEVIK_App.Inst.StopCoroutine(m_coroutine);
+                // Stops the loop on the runner it was started on.
+                CYBEVIK_GlobalSingleton.Get("_Coroutines_").StopCoroutine(m_coroutine);
                 m_coroutine = null;
             }
         }
