@@ -202,10 +202,10 @@ namespace Tests
             RunTo(RacingState.BeginAccount);
             car.transform.position = new Vector3(0, 0.5f, 70);
             EngineHost.RunFrames(60);
-            Vector3 offset = cam.transform.position - car.transform.position;
+            Vector3 offset = car.transform.InverseTransformDirection(cam.transform.position - car.transform.position);
             Assert.InRange(offset.z, -6f, -2f);
             Assert.InRange(offset.y, 2f, 6f);
-            Assert.True(Vector3.Dot(cam.transform.forward, Vector3.forward) > 0.5f);
+            Assert.True(Vector3.Dot(cam.transform.forward, car.transform.forward) > 0.5f);
         }
     }
 }

@@ -162,8 +162,8 @@ namespace CYBEVIK.Struct.Base
 			if (trans==null)
 			{
                 trans = new GameObject() { name = name }.transform;
-                // Throws when parent is null because TopRoot could not be found.
-                trans.parent = parent.transform;
+                // A null parent, when TopRoot could not be found, leaves the new node at the scene root.
+                trans.parent = parent;
 			}
             return trans;
         }
@@ -532,6 +532,7 @@ namespace CYBEVIK.Struct.Base
         static public GameObject CloneGameObject(GameObject game_object, Vector3 pos=default(Vector3), Quaternion qut=default(Quaternion), string newName=null)
         {
             if (game_object == null) return null;
+            if (qut.Equals(default(Quaternion))) qut = Quaternion.identity;
             var clone_go = GameObject.Instantiate(game_object, pos, qut) as GameObject;
             // Instantiate appends "(Clone)", which is 7 characters. For example, "Enemy(Clone)"
             // becomes "Enemy".
