@@ -117,7 +117,7 @@ namespace CYBEVIK.Struct.Base
 
 				int order1 = temp1.getOrder();
 				
-				int upperBound = 0;
+				int upperBound = -1;
 				int lowerBound = i;
 				
 				// Binary search over the sorted prefix [0, i) for the slot where temp1 belongs.
