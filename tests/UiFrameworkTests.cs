@@ -42,6 +42,14 @@ namespace Tests
                 Assert.Equal(confirm ? 1 : 0, restarts);
                 Assert.True(EngineHost.RunUntil(() => paused.isShown(), 10));
             }
+            // A confirm whose action opens another page in the same frame leaves the source page hidden under it.
+            var other = Make<Page_Menu>("Page_Other");
+            other.gameObject.SetActive(false);
+            dialog.Open(mode, () => other.Open());
+            Assert.True(EngineHost.RunUntil(() => dialog.isShown(), 10));
+            Click(dialog.m_buttonConfirm);
+            Assert.Same(other, Page_Base.M_PageCurrent);
+            Assert.False(paused.gameObject.activeSelf);
         }
 
         [Fact]

@@ -155,13 +155,12 @@ namespace CYBEVIK.UserInterface
 
         void DoClose()
         {
-            // A page that never reached its first update after opening is not deactivated here.
-            if (!m_isShown)
+            // A page that never reached its first update after opening is deactivated without OnHidden.
+            if (m_isShown)
             {
-                return;
+                OnHidden();
+                m_isShown = false;
             }
-            OnHidden();
-            m_isShown = false;
             if (m_gameObj == null)
             {
                 m_gameObj = gameObject;
