@@ -197,7 +197,7 @@ namespace CYBEVIK.Util.zip
                     }
 
                     string fullPath = fileinfo.FullName.Replace("\\", "/");
-                    fullPath = fullPath.Replace(folderPath2 + "/", String.Empty);
+                    fullPath = fullPath.Replace(Path.GetFullPath(folderPath2).Replace("\\", "/") + "/", String.Empty);
 
                     addFile(fullPath, fileinfo);
                 }
