@@ -327,7 +327,7 @@ public class CenterOnChild : UnityEngine.MonoBehaviour, IEventSystemHandler, IDr
         }
 
         // Keeps m_max_id within 1 to the child count.
-        if (m_max_id < m_child_elements.Length)
+        if (m_max_id >= 1 && m_max_id < m_child_elements.Length)
         {
             m_last_max_id = m_max_id;
             m_max_id += 1;
