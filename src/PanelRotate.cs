@@ -25,7 +25,8 @@ public class PanelRotate : MonoBehaviour {
     private Quaternion mLeftQua, mRightQua, mPressQua;
     void Start()
     {
-        mFlag = mRightDirection == true ? 1 : -1;
+        mFlag = -1;
+        if (mRightDirection) { mStep = 1; tempRightAngle = mLeftNeedAngle; }
         // Covers the full left-to-right sweep twice per loop. Example: 10 + 10 degrees over 2
         // seconds gives 2 * 20 / 2 = 20 degrees per second.
         mNormalRoSpeed = 2 * (mLeftNeedAngle + mRightNeedAngle) / mLoopOnceTime;
