@@ -64,6 +64,7 @@ namespace Pro.Drive
 			
 			// The trail gets one second before destruction. Clearing the field makes the next
 			// StartMark create a fresh trail instead of reusing this one.
+			m_SkidTrail.parent = null;
 			CYBEVIK_Destroyer destroyer = m_SkidTrail.GetComponent<CYBEVIK_Destroyer>();
 			if (destroyer != null)
 			{
