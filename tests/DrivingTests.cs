@@ -55,6 +55,22 @@ namespace Tests
             Assert.True(bar.m_rushFuelGened > 0);
         }
 
+        // A car put back over a segment boundary mid-lap (its path point looked up afresh, as an outer space asks)
+        // keeps its lap: only crossing the start line begins a new one.
+        [Fact]
+        public void LapCountsOnlyAtTheStartLine()
+        {
+            Straight();
+            var car = Car(z: 150);
+            EngineHost.RunFrames(2);
+            Assert.Equal(1, car.m_atLoop);
+            car.transform.position = new Vector3(0, 0, 92);
+            car.RefreshPathPos();
+            EngineHost.RunFrames(2);
+            Assert.Equal(1, car.m_atLoop);
+            Assert.InRange(car.m_pathDisTotal, 805, 825);
+        }
+
         // A rush lasts its time plus the weapon upgrade; a knock-down hides the car and stops it, then restores it at top speed.
         [Fact]
         public void RushAndKnockDownRunOutTheirTime()

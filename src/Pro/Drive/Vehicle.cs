@@ -1172,9 +1172,10 @@ namespace Pro.Drive
                         float leftLoopCountForEvent = -1;
 
                         int loopCount = LevelMaster.M_Inst.CurrentLevelConfig.m_loopCount;
-                        // A segment id lower than the previous one means the car has wrapped past
-                        // the start line. Once m_reachEnd is set, laps are no longer counted.
-                        if (m_atSegID < pre_segId && (!m_reachEnd))
+                        // A segment id lower than the previous one, with the distance dropping by
+                        // more than half the path, means the car has wrapped past the start line.
+                        // Once m_reachEnd is set, laps are no longer counted.
+                        if (m_atSegID < pre_segId && (m_pathDisPre - m_pathDis) > curPath.m_pathLenHalf && (!m_reachEnd))
                         {
                             m_pathDis = 0f;
                             // The race ends when the car crosses the line on its last lap. With
