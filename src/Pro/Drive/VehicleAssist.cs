@@ -146,6 +146,10 @@ namespace Pro.Drive
 
             DealImpactSound();
 
+            if (m_vehicle.m_allWheelsAtGround)
+            {
+                m_airTime = 0;
+            }
             m_groundedPre = m_vehicle.m_atGround;
         }
 
@@ -154,9 +158,9 @@ namespace Pro.Drive
         /// </summary>
         private void updateParams()
         {
-            // Air time resets only when every wheel touches. With partial contact it keeps
-            // counting.
-            m_airTime = m_vehicle.m_allWheelsAtGround ? 0 : m_airTime + CYBEVIK_App.fixedDeltaTime;
+            // Air time resets only when every wheel touches, after the impact sound has read it.
+            // With partial contact it keeps counting.
+            m_airTime = m_vehicle.m_allWheelsAtGround ? m_airTime : m_airTime + CYBEVIK_App.fixedDeltaTime;
 
             // The factor is 1 when no wheel touches, otherwise the grounded share, e.g. 2 of 4
             // wheels gives 0.5. wheels is a float so the division is not integer division.
