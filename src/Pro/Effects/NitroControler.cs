@@ -49,13 +49,13 @@ namespace Pro.Effects
 			AnimatorStateInfo stateInfo = m_animator.GetCurrentAnimatorStateInfo(0);
 
 			// While in the increase state the clip is scrubbed to the nitro fraction each physics
-			// step instead of playing freely. For example, 40 of 100 on a 2 s clip gives 0.8 s.
+			// step instead of playing freely. For example, 40 of 100 plays it from 40% of its length.
 			if(nitro_increase==m_state){
 				float percent=nitroPercent();
 
 				float totalTime=stateInfo.length;
 				if(totalTime>0){
-					m_animator.Play(nitro_increase,0,percent*totalTime);
+					m_animator.Play(nitro_increase,0,percent);
 				}
 			}
 		}
