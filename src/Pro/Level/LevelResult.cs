@@ -295,6 +295,7 @@ namespace Pro.Level
 
             this.m_BatteryID = packData.m_usingVehicleParts[(int)VehiclePartType.Battery];
             this.m_BatteryPower = playerData.m_BatteryPower;
+            m_resultGenerated = true;
         }
 
         public void printResult()

@@ -48,8 +48,8 @@ namespace Pro.UI
             int        rank   = record.m_rank;
 
             LevelResult result = LevelResult.Inst;
-            // Results are regenerated before reading, so the texts show values computed for the
-            // current record.
+            // The result is generated here unless an earlier call this race already built it, so
+            // the texts show the values computed for the current record.
             result.generateRaceResult();
             // Each field is optional; a missing one is skipped.
             if (m_gold_rank     != null) m_gold_rank.text     = string.Empty + result.m_gold_rank;
