@@ -141,6 +141,12 @@ namespace Pro.Prop
             {
                 m_collidedGround = false;
 
+                if ( m_rigidbody != null )
+                {
+                    GameObject.DestroyImmediate( m_rigidbody );
+                    m_rigidbody = null;
+                }
+
                 // The collider stays off while the mine sits on the shelf so it cannot collide or
                 // trigger.
                 m_collider.enabled = false;
