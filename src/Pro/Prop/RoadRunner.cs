@@ -57,7 +57,7 @@ namespace Pro.Prop
 
         protected override IEnumerator OnInitContacts()
         {
-            base.OnInitSelf().MoveNext();
+            base.OnInitContacts().MoveNext();
             this.m_navigator.setNaviPath(this.m_naviPathID);
             this.m_navigator.m_naviTarget.m_followPathCrossF = true;
             yield return null;
