@@ -129,8 +129,6 @@ namespace Pro.Prop{
 			Vector3 force = m_transform.up * (upForce);
 			vehicle.m_rigidBody.AddForce (force, ForceMode.Acceleration);
 
-			vehicle.m_weaponOperator.onAttacked (m_weaponSys.m_weaponType);
-
 			// Passive abilities and success are reported only when the shooter has an ability
 			// operator.
 			if (m_weaponSys.m_vehicle.m_abilityOperator != null) {
