@@ -356,7 +356,7 @@ namespace Pro.Prop
 
 		public bool isLockedByOthers ()
 		{
-			return m_beLockedTime > 0;
+			return m_dangers.Count > 0;
 		}
 
 		public bool isInDangerRegion (float dangerDis)
