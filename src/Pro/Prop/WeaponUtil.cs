@@ -10,8 +10,8 @@ namespace Pro.Prop
     public class WeaponUtil
     {
         /// <summary>
-        /// One shared source is written on every DoExplosion call, so an explosion that resolves
-        /// later sees the values of the latest call.
+        /// A new source is created on every DoExplosion call, so an explosion that resolves
+        /// later keeps the values of its own call.
         /// </summary>
         private static ExplosionSource M_ExpSource = new ExplosionSource();
         /// <summary>
@@ -24,6 +24,7 @@ namespace Pro.Prop
         public static void DoExplosion(Vector3 posExp, Vector3 posBeforeExp, WeaponType weaponType, ExplosionData expData)
         {
             // Find available explosion effect GameObject
+            M_ExpSource = new ExplosionSource();
             M_ExpSource.Set(posExp, posBeforeExp, weaponType);
             GameObject explosion = EffectsMaster.M_Inst.getEffect(EffectType.Explosion);
             if (explosion != null)
