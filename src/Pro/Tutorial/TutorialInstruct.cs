@@ -140,6 +140,7 @@ namespace Pro.Tutorial
                     {
                         return -1;
                     }
+                    m_waitTimeBegin = -1;
                     break;
                 case InstructType.SkipRows:
                     // Skips at least one row, so 0 or negative counts can't stall the piece on
