@@ -122,7 +122,7 @@ namespace Pro.UI
                 float dis = Mathf.Abs(vehicle.m_pathDisTotal - userVehicle.m_pathDisTotal);
                 // Markers appear only for rivals between the minimum and maximum path distance; a
                 // rival ahead that is already visible on screen needs no marker.
-                if (dis > m_maxDistance || dis < m_minDistance || i< firstShowVehicleCount || (i<userRank && !vehicle.m_lod.isVisible))
+                if (dis > m_maxDistance || dis < m_minDistance || i< firstShowVehicleCount || (i<userRank && vehicle.m_lod.isVisible))
                     setIconVisible(vehicle, false);
                 else setIconVisible(vehicle, true);
                 
