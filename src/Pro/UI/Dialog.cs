@@ -179,6 +179,8 @@ namespace Pro.UI{
 
             if (no_anim)
             {
+                m_icon = m_child[child_index].transform as RectTransform;
+                m_end_pos = m_icon.anchoredPosition;
                 showText(m_show_txt);
             }
             else
