@@ -171,6 +171,10 @@ public class RotateControl : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield break;
+        }
         string web_version = www.text;
         UnityEngine.Debug.Log(version + "    " + web_version);
         // The comparison is an exact string match, so any difference in the fetched text,
@@ -682,7 +686,7 @@ public class RotateControl : MonoBehaviour
     /// </summary>
     private void CloseSuitInfo()
     {
-        if (!EventSystem.current.IsPointerOverGameObject())
+        if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
         {
             LuaState lua = LuaClient.GetMainState();
             LuaFunction func = lua.GetFunction("close_suit_info");
