@@ -30,7 +30,7 @@ public class SetShadowPos : MonoBehaviour {
 
         // Moves the shadow from the parent's pivot to the centre of its mesh bounds, so an
         // off-centre mesh still gets a centred shadow.
-        transform.localPosition = render.bounds.center - m_parent.position;
+        transform.localPosition = m_parent.InverseTransformPoint(render.bounds.center);
 	}
 	
     void Update()
