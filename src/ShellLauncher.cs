@@ -267,9 +267,6 @@ public class ShellLauncher : CYBEVIK.App.CYBEVIK_App,CYBEVIK.Asset.CYBEVIK_Asset
 
         if (m_versionLocal == null || m_versionLocal.compare(m_versionInApp) < 0)
         {
-            byte[] versionFileData = versionInforToBytes(m_versionInApp);
-            CYBEVIK_IOUtil.WriteToABC(m_app_version_file, versionFileData);
-
             string asset_version_file = CYBEVIK_VersionManager.M_AssetVersionName;
 
             CYBEVIK_IOUtil.ClearGotData();
@@ -309,6 +306,9 @@ public class ShellLauncher : CYBEVIK.App.CYBEVIK_App,CYBEVIK.Asset.CYBEVIK_Asset
                     }
                 }
                 localVersion.destroy();
+
+                byte[] versionFileData = versionInforToBytes(m_versionInApp);
+                CYBEVIK_IOUtil.WriteToABC(m_app_version_file, versionFileData);
 
                 showStateInfor("展开资源完毕");
                 m_versionLocal = m_versionInApp;
@@ -621,9 +621,16 @@ public class VersionInfor
 
     public static float CompareString(string s1, string s2)
     {
-        float left = GetNumber(s1);
-        float right = GetNumber(s2);
-        return left - right;
+        // Each part is padded with zeros to the longer one's width, so "1.10" reads as 1.10 against 1.09 for "1.9".
+        string[] left = (s1 ?? "").Split('.');
+        string[] right = (s2 ?? "").Split('.');
+        for (int i = 0; i < left.Length && i < right.Length; ++i)
+        {
+            int width = Math.Max(left[i].Length, right[i].Length);
+            left[i] = left[i].PadLeft(width, '0');
+            right[i] = right[i].PadLeft(width, '0');
+        }
+        return GetNumber(string.Join(".", left)) - GetNumber(string.Join(".", right));
     }
     private static float GetNumber(string str)
     {

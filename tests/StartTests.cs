@@ -68,6 +68,7 @@ namespace Tests
         [Theory]
         [InlineData("1.2.0", "m_chooseUpdatePanel")]
         [InlineData("2.0.0", "m_forceUpdatePanel")]
+        [InlineData("1.20.0", "m_forceUpdatePanel")]
         public void Launcher_NewerServerVersion_ShowsUpdatePanel(string serverVersion, string panel)
         {
             InstalledBefore("1.1.4");
