@@ -54,6 +54,7 @@ public class TypewriterEffect : MonoBehaviour
         words = word;
         replace_word = ReplaceWord(word);
         mText.text = string.Empty;
+        timer = 0;
         isActive = true;
         // Real time is used so typing keeps going while timeScale is 0.
         m_cur_time = Time.realtimeSinceStartup;
