@@ -162,7 +162,7 @@ m_touching = true;
                 else if (Input.GetTouch(i).fingerId == m_id)
                 {
                     //鼠标抬起或者手指抬起
-                    if (touch.phase == TouchPhase.Ended)
+                    if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
                         // The followed finger lifted, so the control is released.
                         m_id = -1;
