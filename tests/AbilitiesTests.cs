@@ -25,7 +25,7 @@ namespace Tests
             return d;
         }
 
-        // J17: the pack's abilities fire: a burst at the start, coins for the first prop box only, a blinking icon each.
+        // The pack's abilities fire: a burst at the start, coins for the first prop box only, a blinking icon each.
         [Fact]
         public void PackAbilitiesFireOnTheirTriggers()
         {

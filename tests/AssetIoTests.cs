@@ -15,7 +15,7 @@ using static Tests.Support.StartFixture;
 
 namespace Tests
 {
-    // J3 assets (AssetManager, version tables, CYBEVIK_Resource, AssetCreator/Linker) and J4 IO (IOUtil, Http, HttpFileReader, PackFolder/LZMA).
+    // Assets (AssetManager, version tables, CYBEVIK_Resource, AssetCreator/Linker) and IO (IOUtil, Http, HttpFileReader, PackFolder/LZMA).
     public class AssetIoTests : EngineTest
     {
         public AssetIoTests()

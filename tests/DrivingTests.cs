@@ -16,7 +16,7 @@ namespace Tests
 
         static void Straight() => Level(PathTrend.Straight, PathTrend.Straight, PathTrend.Straight);
 
-        // J15: the start burst RacingMasters hands every car runs Motor's burst state until its fuel is burnt.
+        // The start burst RacingMasters hands every car runs Motor's burst state until its fuel is burnt.
         [Fact]
         public void RaceStartBurstPushesEachCarUntilItsFuelIsBurnt()
         {

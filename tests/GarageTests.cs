@@ -300,7 +300,7 @@ namespace Tests
             Assert.True(EngineHost.RunUntil(() => Quaternion.Angle(panel.transform.rotation, Quaternion.Euler(0, yaw, 0)) < 0.01f, 60));
         }
 
-        // J25: the boot finds a Menu and loads the garage instead of a race; StartGame in the garage then drops
+        // The boot finds a Menu and loads the garage instead of a race; StartGame in the garage then drops
         // the menu and races the asked level (level 0 cannot load) with the garage's result listener.
         [Fact]
         public void RotateControl_StartGame_InTheBootedGarage_LoadsTheAskedLevel()

@@ -13,7 +13,7 @@ using State = CYBEVIK.IO.CYBEVIK_Socket.ConState;
 
 namespace Tests
 {
-    // J5 network: the threaded TCP client and the log mirror, against loopback listeners the tests start.
+    // Network: the threaded TCP client and the log mirror, against loopback listeners the tests start.
     public class NetworkTests : EngineTest
     {
         class Listener : CYBEVIK_Socket.Listener

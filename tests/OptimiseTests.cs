@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J13: LOD, mesh combining, capability filter, frame-rate cap, material views, model parts, lightmaps, FPS.</summary>
+    /// <summary>LOD, mesh combining, capability filter, frame-rate cap, material views, model parts, lightmaps, FPS.</summary>
     public class OptimiseTests : EngineTest
     {
         public override void Dispose()

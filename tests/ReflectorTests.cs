@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J27: a prefab's script fields saved by the reflector, the scripts stripped, then rebuilt from the saved data.</summary>
+    /// <summary>A prefab's script fields saved by the reflector, the scripts stripped, then rebuilt from the saved data.</summary>
     public class ReflectorTests : EngineTest
     {
         [Fact]

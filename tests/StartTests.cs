@@ -12,7 +12,7 @@ using static Tests.Support.StartFixture;
 
 namespace Tests
 {
-    // J1 boot shell (ShellLauncher) and J2 game entry, on the stand-in's player loop with a loopback asset server.
+    // Boot shell (ShellLauncher) and game entry, on the stand-in's player loop with a loopback asset server.
     public class StartTests : EngineTest
     {
         public StartTests() { KeyboardListener = null; }

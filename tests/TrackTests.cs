@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J12: the track geometry service, navigation and the runner on a square 400 m lap (1 m approximation).</summary>
+    /// <summary>The track geometry service, navigation and the runner on a square 400 m lap (1 m approximation).</summary>
     public class TrackTests : EngineTest
     {
         static void Near(Vector3 expected, Vector3 actual, float tolerance)

@@ -21,7 +21,7 @@ namespace Tests
         static Collider Rear(Vehicle car) => car.m_rearCollider;
         static GameObject Explosion() => EffectsMaster.M_Inst.m_UsingEffects.GetComponentInChildren<Pro.Effects.ExplosionTurnMass>()?.gameObject;
 
-        // J16: a prop-box hood is held, fired with "Submit", keeps the car invincible, and returns to the pool for reuse.
+        // A prop-box hood is held, fired with "Submit", keeps the car invincible, and returns to the pool for reuse.
         [Fact]
         public void PlayerFiresAHoodWithSubmitAndItReturnsToThePool()
         {
