@@ -10,11 +10,6 @@ namespace Pro.Prop
     public class WeaponUtil
     {
         /// <summary>
-        /// A new source is created on every DoExplosion call, so an explosion that resolves
-        /// later keeps the values of its own call.
-        /// </summary>
-        private static ExplosionSource M_ExpSource = new ExplosionSource();
-        /// <summary>
         /// 发生爆炸
         /// </summary>
         /// <param name="posExp"></param>
@@ -23,9 +18,10 @@ namespace Pro.Prop
         /// <param name="expData"></param>
         public static void DoExplosion(Vector3 posExp, Vector3 posBeforeExp, WeaponType weaponType, ExplosionData expData)
         {
+            // Each call gets its own source, so an explosion that resolves later keeps the values
+            // of its own call.
+            ExplosionSource expSource = new ExplosionSource(posExp, posBeforeExp, weaponType);
             // Find available explosion effect GameObject
-            M_ExpSource = new ExplosionSource();
-            M_ExpSource.Set(posExp, posBeforeExp, weaponType);
             GameObject explosion = EffectsMaster.M_Inst.getEffect(EffectType.Explosion);
             if (explosion != null)
             {
@@ -34,7 +30,7 @@ namespace Pro.Prop
                 {
                     // The effect has to be positioned before setExlosion gives it the callback.
                     expTurnMass.getReady(posExp);
-                    expTurnMass.setExlosion(WeaponUtil.onExploded, expData, M_ExpSource);
+                    expTurnMass.setExlosion(WeaponUtil.onExploded, expData, expSource);
                 }
             }
             else
