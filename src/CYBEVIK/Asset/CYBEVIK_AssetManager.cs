@@ -254,28 +254,22 @@ namespace CYBEVIK.Asset
                 m_versionMgr.loadTables(listener);
                 while (m_versionMgr.IsLoading) { yield return null; }
             }
+            string error = null; bool exitWhenError = false;
             if (!m_versionMgr.isReady())
             {
-                // Waits one frame so loadWeb has stored m_loadProcess before it is cleared here.
+                // Waits one frame so loadWeb has stored m_loadProcess before the end below clears
+                // it; the emptied queue skips the loop and the listeners are told the error.
                 yield return null;
-                var failedListeners = m_listeners;
-                m_listeners = new List<CYBEVIK_AssetListener>();
                 m_loadingList.Clear();
-                m_totalNum = 0; m_loadedNum = 0; m_newNum = 0;
-                m_loadingBundle = null;
-                m_inLoading = false;
-                m_loadProcess = null;
-                for (var i = 0; i < failedListeners.Count; i++)
-                {
-                    failedListeners[i].onFinished("未能获取到资源版本表!", 0, 0, 0);
-                }
-                yield break;
+                m_totalNum = 0;
+                error = "未能获取到资源版本表!";
+            }
+            else
+            {
+                //搜索循环列表里依赖项连同依赖的依赖项，把他们也加到列表里
+                m_totalNum += m_versionMgr.appendDependItems(m_loadingList);
             }
 
-            //搜索循环列表里依赖项连同依赖的依赖项，把他们也加到列表里
-            m_totalNum += m_versionMgr.appendDependItems(m_loadingList);
-
-            string error = null; bool exitWhenError = false;
             while (m_loadingList.Count > 0)
             {
                 m_loadingBundle = m_loadingList[0];
