@@ -63,16 +63,20 @@ namespace Tests
         public void SimpleParticleSystem_EmitsAtItsRateAndRecyclesDeadParticles()
         {
             App();
-            var sand = Make<CYBEVIK_SimpleParticleSystem>("Sand", setup: s => { s.m_particle = Node("grain", s.transform).transform; s.m_life = 1; Set(s, "m_speed", 5); });
+            var sand = Make<CYBEVIK_SimpleParticleSystem>("Sand", setup: s => { s.m_particle = Node("grain", s.transform).transform; s.m_life = 1; Set(s, "m_speed", 5); s.m_emitter.m_size = new Vector3(1, 0, 0); });
             Assert.True(EngineHost.RunUntil(() => sand.transform.childCount > 1, 60));
             Assert.False(sand.m_particle.gameObject.activeSelf);
             var first = sand.transform.GetChild(1).gameObject;
+            Vector3 at = first.transform.localPosition;
             float born = Time.time;
             Assert.True(EngineHost.RunUntil(() => !first.activeSelf, 120));
             Assert.Equal(1f, Time.time - born, 1);
             EngineHost.RunFrames(120);
             Assert.InRange(sand.transform.childCount - 1, 5, 6);
             Assert.True(first.activeSelf);
+            // Optimize mode: new particles are spread over the emitter's size, a reused one comes back where it was.
+            Assert.Contains(Enumerable.Range(1, sand.transform.childCount - 1), i => sand.transform.GetChild(i).localPosition.x != 0);
+            Assert.Equal(at, first.transform.localPosition);
         }
 
         [Fact]

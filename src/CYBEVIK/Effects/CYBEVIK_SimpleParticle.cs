@@ -43,15 +43,16 @@ namespace CYBEVIK.Effects
                 if(this.m_size.z != 0)
                     size.z += CYBEVIK.Math.CYBEVIK_Math.Random(-this.m_size.z, this.m_size.z);
 
-                // Reused particles are taken from the front of the idle list and always moved to a
-                // new offset.
+                // Reused particles are taken from the front of the idle list; in optimize mode they
+                // come back where they were, otherwise they move to a new offset.
                 if(this.m_idle_particles.Count>0)
                 {
                     sp = this.m_idle_particles[0];
                     this.m_idle_particles.RemoveAt(0);
                     this.m_active_particles.Add(sp);
                     Transform transform = sp.m_transform;
-                    transform.localPosition = this.m_parentSPS.m_particleLocalPosition+size;
+                    if(!this.m_parentSPS.m_optimize)
+                        transform.localPosition = this.m_parentSPS.m_particleLocalPosition+size;
                 }
                 else
                 {
@@ -64,10 +65,7 @@ namespace CYBEVIK.Effects
                     transform.localScale = this.m_parentSPS.m_particleLocalScale;
                     transform.localRotation = this.m_parentSPS.m_particleLocalRotation;
                     this.m_active_particles.Add(sp);
-                    // In optimize mode a new clone keeps the template's local position and ignores
-                    // the random offset.
-                    if(!this.m_parentSPS.m_optimize)
-                        transform.localPosition = this.m_parentSPS.m_particleLocalPosition+size;
+                    transform.localPosition = this.m_parentSPS.m_particleLocalPosition+size;
                 }
 
                 // Must come after placement so the object turns visible in its final position.
