@@ -228,6 +228,8 @@ namespace Tests
             Assert.True(pool.revertElement(m1));
             Assert.Same(m1, group.takeElement("ammo"));
             Assert.Same(pool, group.getPool(m1));
+            Assert.Null(group.takeElement("ammo"));
+            Assert.Equal(2, pool.size());
             Assert.Null(group.takeElement("none"));
             Assert.Equal(1, group.getSize());
             Assert.True(group.revertElement(m1));

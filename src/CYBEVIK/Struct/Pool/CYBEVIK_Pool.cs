@@ -36,9 +36,8 @@ namespace CYBEVIK.Struct.Pool
             else
             {
                 T temp = default(T);
-                // With no idle item the pool creates nothing: it records default(T) as taken and
-                // returns it, which is null for reference types.
-                addElement(temp);
+                // With no idle item the pool creates nothing and records nothing: it returns
+                // default(T), which is null for reference types.
                 return temp;
             }
         }

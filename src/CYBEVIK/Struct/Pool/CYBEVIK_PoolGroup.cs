@@ -115,8 +115,7 @@ namespace CYBEVIK.Struct.Pool
             if (pool != null)
             {
                 T ret = pool.takeElement();
-                // A taken default(T) is not recorded or returned, though it stays in the pool's
-                // taken list.
+                // A default(T) from an empty pool is not recorded.
                 if (ret != null)
                 {
                     if (m_takenObjTypes == null)
