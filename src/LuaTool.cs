@@ -75,7 +75,6 @@ public class LuaTool : MonoBehaviour {
         }
 
         Transform mo = null;
-        m_start_change = true;
         // 0 is the whole ShowPlat and 1 to 4 are single parts; other indexes find no node and swap
         // nothing.
         if (part_index == 0)
@@ -102,6 +101,7 @@ public class LuaTool : MonoBehaviour {
         m_cur_value = m_init_value_change;
         if (mo != null)
         {
+            m_start_change = true;
             m_child_mesh = mo.GetComponentsInChildren<MeshRenderer>();
             m_change_mat = new Material[m_child_mesh.Length];
             m_child_mat = new Material[m_child_mesh.Length];

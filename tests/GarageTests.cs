@@ -239,6 +239,9 @@ namespace Tests
             tyre.sharedMaterial = tyreMat;
             motor.sharedMaterial = motorMat;
             Tool().m_change_shader = Asset<Shader>("flash");
+            // A part index with no node flashes nothing, and the next flash still works.
+            Lua("tool:ChangeCarMat(7, 10)", null);
+            EngineHost.Step();
             Lua("tool:ChangeCarMat(1, 10)", null);
             Assert.Equal("flash", tyre.sharedMaterial.shader.name);
             Assert.Same(tex, tyre.sharedMaterial.mainTexture);
