@@ -33,6 +33,25 @@ namespace Tests
             Assert.InRange(Time.time - start, 2.9f, 3.1f);
         }
 
+        // A stage-two tank turns the burst flame to the stage-two colour, and back to stage one once the burn takes it below the base capacity.
+        [Fact]
+        public void StageTwoBurstFlameTurnsBackBelowTheBaseCapacity()
+        {
+            Straight();
+            var car = Car();
+            var bar = car.m_motor.m_nitroBar;
+            var flame = Node("Outer", car.transform, typeof(ParticleSystem), typeof(CYBEVIK.Effects.CYBEVIK_ParticleSystemMultiplier));
+            Set(bar, "m_burstTrailColor", flame.GetComponent<CYBEVIK.Effects.CYBEVIK_ParticleSystemMultiplier>());
+            EngineHost.Step();
+            bar.advanceBurstFull(1);
+            car.m_motor.startBurst(1.2f);
+            var ps = flame.GetComponent<ParticleSystem>();
+            Assert.Equal(Fields.Get<Color>(bar, "m_burstColor2"), ps.startColor);
+            Assert.True(EngineHost.RunUntil(() => bar.m_nitroFuelSaved <= bar.m_nitroFuelBaseFull, 100));
+            Assert.Equal(Motor.DriveState.Bursting, car.m_motor.getDriveState());
+            Assert.Equal(Fields.Get<Color>(bar, "m_burstColor1"), ps.startColor);
+        }
+
         // Drifting builds nitro; once it passes the threshold, letting go of the steering fires a burst with it.
         [Theory]
         [InlineData(0.5f, Motor.DriveState.Driving)]

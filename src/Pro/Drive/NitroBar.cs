@@ -408,13 +408,13 @@ namespace Pro.Drive
         //消耗燃料，喷射氮气
         public void consumeFuel()
         {
+            // Read before this step's burn, so "beyonded" tells whether the tank was above the
+            // base capacity before it.
+            bool beyonded = beyondBaseContainer();
             // Burns per fixed step, so this is meant to be called from physics steps; the saved
             // amount can go below zero, which is what isEmpty tests for.
             m_nitroFuelSaved -= getBurstBurnOut(CYBEVIK_App.fixedDeltaTime);
 
-            // Read before the comparison below but after the subtraction, so "beyonded" reflects
-            // the amount left after this step's burn.
-            bool beyonded = beyondBaseContainer();
             // Switch back to the stage-one colour only on the step where fuel falls from above the
             // base capacity to at or below it, so the colour is set once per crossing rather than
             // every step.
