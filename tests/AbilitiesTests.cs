@@ -25,14 +25,15 @@ namespace Tests
             return d;
         }
 
-        // The pack's abilities fire: a burst at the start, coins for the first prop box only, a blinking icon each.
+        // The pack's abilities fire: a burst at the start, coins and top speed for the first prop box only (at most once each), a blinking icon each.
         [Fact]
         public void PackAbilitiesFireOnTheirTriggers()
         {
             Level(PathTrend.Straight, PathTrend.Straight, PathTrend.Straight);
-            var data = Data(typeof(DataHolder_BurstDrive), typeof(DataHolder_GotCoin));
+            var data = Data(typeof(DataHolder_BurstDrive), typeof(DataHolder_GotCoin), typeof(DataHolder_AddMaxSpeed));
             Passive<BurstDriveData>(data[0], AbilityWorkCondition.OnRacingStart).m_burstTime = new CYBEVIK_DataValue(2);
-            var coins = Passive<GotCoinData>(data[1], AbilityWorkCondition.OnGotPropBox, max: 0);
+            var coins = Passive<GotCoinData>(data[1], AbilityWorkCondition.OnGotPropBox, max: 1);
+            Passive<AddMaxSpeedData>(data[2], AbilityWorkCondition.OnGotPropBox, max: 1).m_addedValue = new CYBEVIK_DataValue(10);
             coins.m_coinCount = new CYBEVIK_DataValue(3);
             coins.m_abilityIcon = "coins";
             Hud();
@@ -43,8 +44,10 @@ namespace Tests
             RacingMasters.SetState(RacingState.Racing);
             var bar = car.m_motor.m_nitroBar;
             Assert.Equal((PhysicsMaster.M_Inst.m_startBurstTime + 2) * bar.m_nitroBurnRate, bar.m_nitroFuelSaved, 3);
+            float plain = car.m_motor.m_MaxSpeed_KPH;
             car.m_weaponOperator.ReceiveWeapon(WeaponType.Hood, WeaponSource.PropBox);
             Assert.Equal(3, LevelResult.Inst.m_gold_pick);
+            Assert.Equal(plain + 10, car.m_motor.m_MaxSpeed_KPH, 3);
             EngineHost.RunFrames(2);
             var blink = car.m_abilityOperator.GetComponentsInChildren<SpriteRenderer>();
             Assert.Equal(5, blink.Length);
@@ -54,6 +57,7 @@ namespace Tests
             EngineHost.RunUntil(() => car.m_weaponOperator.couldReceiveWeapon(), 300);
             car.m_weaponOperator.ReceiveWeapon(WeaponType.Hood, WeaponSource.PropBox);
             Assert.Equal(4, LevelResult.Inst.m_gold_pick);
+            Assert.Equal(plain + 10, car.m_motor.m_MaxSpeed_KPH, 3);
         }
 
         // Each passive condition fires its ability on the event the race raises for it, and not before.

@@ -17,9 +17,9 @@ namespace Pro.Prop
 
 		public bool workFinished {
 			get {
-				// A negative max means unlimited. Otherwise the ability is done only after max+1
-				// triggers, e.g. max 2 finishes once the count reaches 3.
-				return (m_data.m_maxTriggerTime >= 0) && (m_data.m_maxTriggerTime < m_trigeredTime);
+				// A negative max means unlimited. Otherwise the ability is done after max
+				// triggers, e.g. max 2 finishes once the count reaches 2.
+				return (m_data.m_maxTriggerTime >= 0) && (m_data.m_maxTriggerTime <= m_trigeredTime);
 			}
 		}
 #endregion

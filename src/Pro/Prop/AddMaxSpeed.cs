@@ -26,8 +26,8 @@ namespace Pro.Prop
 
         /// <summary>
         /// Applies the bonus on entering or staying in the condition and subtracts it on leaving,
-        /// so the two paths must stay symmetric. Always returns false, so this ability is never
-        /// removed from the passive list.
+        /// so the two paths must stay symmetric. Once its triggers are used up it is removed from
+        /// the passive list, but never right after entering, so the leaving still subtracts.
         /// </summary>
         public override bool checkDoWork(Vehicle vehicle, ConditionParam cps_current)
         {
@@ -45,7 +45,7 @@ namespace Pro.Prop
             {
                 vehicle.m_motor.addMaxSpeed(-m_abilityData.m_addedValue.Value);
             }
-            return false;
+            return result != TriggerResult.Success_GetIn && this.workFinished;
         }
 
 
