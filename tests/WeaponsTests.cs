@@ -197,11 +197,15 @@ namespace Tests
             var ai = Car(z: 30);
             var golds = Node("golds", null, typeof(GoldsManager)).GetComponent<GoldsManager>();
             var coin = Node("coin", golds.transform, typeof(PropCollider));
+            coin.transform.rotation = Quaternion.Euler(90, 0, 0);
             EngineHost.RunFrames(3);
             coin.SendMessage("OnTriggerEnter", Rear(ai));
             coin.SendMessage("OnTriggerEnter", Rear(player));
             coin.SendMessage("OnTriggerEnter", Rear(player));
             Assert.Equal(LevelMaster.M_Inst.CurrentLevelConfig.m_gold_big_coin, LevelResult.Inst.m_gold_pick);
+            // A flying coin spins about its own axis from the pose it was placed in.
+            EngineHost.RunFrames(3);
+            Assert.Equal(0f, Vector3.Distance(Vector3.forward, coin.transform.up), 3);
             Assert.True(EngineHost.RunUntil(() => !coin.activeSelf, 300));
 
             player.m_weaponOperator.ReceiveWeapon(WeaponType.Diamond, WeaponSource.Ability);

@@ -167,17 +167,17 @@ namespace Pro.Prop
         }
 
         /// <summary>
-        /// Moves the stored current position up at raiseMoveVel per second and sets the rotation to
-        /// the total angle around the axis; e.g. 2 units/s for 0.5 s raises it by 1.
+        /// Moves the stored current position up at raiseMoveVel per second and turns the original
+        /// rotation by the total angle around the axis; e.g. 2 units/s for 0.5 s raises it by 1.
         /// </summary>
         public void flyMotion(float raiseMoveVel, float raiseRotateVel,Vector3 rotationAxis)
         {
             float duration = CYBEVIK_App.deltaTime;
             m_currentPos.y += raiseMoveVel * duration;
             m_rotateAngle += raiseRotateVel * duration;
-            // Rotation is built from the total angle alone, so any starting rotation is replaced,
-            // not added to.
-            m_currentRot = Quaternion.AngleAxis(m_rotateAngle, rotationAxis);
+            // The total angle turns the original rotation about the flyer's own axis, so it goes
+            // on from its start pose.
+            m_currentRot = m_orgRot * Quaternion.AngleAxis(m_rotateAngle, rotationAxis);
             appplyCurrentTransform();
         }
 
