@@ -82,6 +82,31 @@ namespace Tests
             Assert.Equal(new[] { State.Connecting, State.Error, State.Closed }, listener.states);
         }
 
+        // A send the closed peer refuses is not reported as sent: the socket reports Error, then Closed.
+        [Fact]
+        public void Socket_SendRefusedByAClosedPeer_ReportsErrorNotSent()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            try
+            {
+                var socket = new CYBEVIK_Socket();
+                var listener = new Listener();
+                socket.setListhener(listener);
+                socket.connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+                using (var peer = server.AcceptTcpClient())
+                    Assert.True(Run(() => listener.Has(State.Conenected), 500));
+                Assert.True(socket.sendData(new byte[] { 1 }));
+                Assert.True(Run(() => { lock (listener.states) return listener.sent == 1; }, 500));
+                System.Threading.Thread.Sleep(100);
+                Assert.True(socket.sendData(new byte[] { 2 }));
+                Assert.True(Run(() => listener.Has(State.Closed), 500));
+                Assert.Equal(new[] { State.Connecting, State.Conenected, State.Error, State.Closed }, listener.states);
+                Assert.Equal(1, listener.sent);
+            }
+            finally { server.Stop(); }
+        }
+
         [Fact]
         public void LogServer_MirrorsLogLinesOnceConnected()
         {

@@ -258,8 +258,8 @@ namespace CYBEVIK.IO
                     long startTime = CYBEVIK_Math.getNowTime();
                     long endTime = startTime + 5000;
                     bool isTimeout = false;
-                    // The callback only sets the flag. Timing out sets Timeout, which closes the
-                    // socket and ends the outer loop.
+                    // The callback ends the send (a failure sets Error) and sets the flag. Timing
+                    // out sets Timeout. Both close the socket and end the outer loop.
                     while (!m_isSendingCompleted)
                     {
                         Thread.Sleep(10);
@@ -272,8 +272,8 @@ namespace CYBEVIK.IO
                             break;
                         }
                     }
-                    // A buffer that timed out is not reported through onSentData.
-                    if (isTimeout)
+                    // A buffer that timed out or failed is not reported through onSentData.
+                    if (isTimeout || m_conState != ConState.Conenected)
                     {
                         continue;
                     }
@@ -289,6 +289,8 @@ namespace CYBEVIK.IO
         }
         void _AsyncCallback(IAsyncResult res)
         {
+            try { ((Socket)res.AsyncState).EndSend(res); }
+            catch (Exception) { setConState(ConState.Error); }
             m_isSendingCompleted = true;
         }
 
