@@ -60,12 +60,15 @@ namespace Tests
             Assert.Equal(direction, dir);
         }
 
-        [Fact]
-        public void PathRunner_steps_along_the_road_volume_across_the_lap_line()
+        // The second volume either ends at the lap line or spans it.
+        [Theory]
+        [InlineData(0f)]
+        [InlineData(0.25f)]
+        public void PathRunner_steps_along_the_road_volume_across_the_lap_line(float from)
         {
             var road = TTrack.Road(null, 100);
             var cross = TTrack.Cross();
-            TTrack.Volumes(road, cross, 0f, 0.5f, 0.5f, 0.5f);
+            TTrack.Volumes(road, cross, from, 0.5f, from + 0.5f, 0.5f);
             var level = TTrack.Level(road, cross);
             EngineHost.RunFrames(5);
             var runner = new PathRunnber();

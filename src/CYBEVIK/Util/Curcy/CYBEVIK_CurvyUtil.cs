@@ -159,10 +159,12 @@ namespace CYBEVIK.Util.Curcy
                 unit.m_fromTF = bse.From;
                 unit.m_lenTF = bse.Length;
                 // To-TF may exceed 1 for a span crossing the end; getDistance then searches past
-                // the full length and lands on the wrapped point.
+                // the full length and lands on the wrapped point, so the end counts on past the
+                // full length.
                 unit.m_toTF = unit.m_fromTF + unit.m_lenTF;
                 unit.m_fromDis = getDistance(unit.m_fromTF);
                 unit.m_toDis = getDistance(unit.m_toTF);
+                if (unit.m_toDis < unit.m_fromDis) unit.m_toDis += m_pathLen;
                 unit.m_lenDis = unit.m_toDis - unit.m_fromDis;
                 unitList.Add(unit);
             }
@@ -647,6 +649,12 @@ namespace CYBEVIK.Util.Curcy
             // 转化到路径上
             distance = Mathf.Repeat(distance, m_pathLen);
 
+            // The wrapped part of a span crossing the end belongs to that span, the last by start.
+            CYBEVIK_VolumeUnit last = m_volumeUnits[m_volumeUnits.Length - 1];
+            if (distance < last.m_toDis - m_pathLen)
+            {
+                return last;
+            }
             int from = 0;
             // The hint only skips ahead when the distance is not before the hinted volume's start,
             // so backward moves rescan from the first volume.
@@ -672,8 +680,11 @@ namespace CYBEVIK.Util.Curcy
         public void InterpolateVolume(float distance, float crossF, ref CYBEVIK_VolumeUnit volumeUnit, out Vector3 pos, out Vector3 forward, out Vector3 up)
         {
             volumeUnit = getVolume(distance, volumeUnit);
-            // Fraction along the chosen volume, 0 at its start and 1 at its end.
-            float floatIndex = (Mathf.Repeat(distance, m_pathLen) - volumeUnit.m_fromDis) / volumeUnit.m_lenDis;
+            // Fraction along the chosen volume, 0 at its start and 1 at its end; on the wrapped
+            // part of a span crossing the end the distance counts on past the full length.
+            float disOnPath = Mathf.Repeat(distance, m_pathLen);
+            if (disOnPath < volumeUnit.m_toDis - m_pathLen) disOnPath += m_pathLen;
+            float floatIndex = (disOnPath - volumeUnit.m_fromDis) / volumeUnit.m_lenDis;
             InterpolateVolume(volumeUnit.m_volume, floatIndex, crossF, out pos, out forward, out up);
         }
         public void InterpolateVolume(CGVolume volume, float pathF, float crossF, out Vector3 pos, out Vector3 dir, out Vector3 up)
