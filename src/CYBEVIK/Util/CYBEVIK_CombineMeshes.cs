@@ -153,8 +153,8 @@ namespace CYBEVIK.Util
                     CombineInstance cb = new CombineInstance();
                     cb.mesh = mesh;
                     // The world matrix bakes each child's placement into the vertices. The holder
-                    // sits under this transform, so a parent that is not at identity moves the
-                    // result a second time.
+                    // keeps its world pose at identity when parented here, so they land where the
+                    // children were.
                     cb.transform = filterTargets[i].transform.localToWorldMatrix;
                     combineInstanceGroup.Add(cb);
                 }
