@@ -35,6 +35,14 @@ namespace Tests
             return Encoding.ASCII.GetString(buffer);
         }
 
+        static CYBEVIK_Socket Connect(TcpListener server, Listener listener)
+        {
+            var socket = new CYBEVIK_Socket();
+            socket.setListhener(listener);
+            socket.connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+            return socket;
+        }
+
         [Fact]
         public void Socket_ConnectsSendsQueueInOrderReceivesAndCloses()
         {
@@ -42,10 +50,8 @@ namespace Tests
             server.Start();
             try
             {
-                var socket = new CYBEVIK_Socket();
                 var listener = new Listener();
-                socket.setListhener(listener);
-                socket.connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+                var socket = Connect(server, listener);
                 using var peer = server.AcceptTcpClient();
                 var stream = peer.GetStream();
                 stream.ReadTimeout = 5000;
@@ -90,10 +96,8 @@ namespace Tests
             server.Start();
             try
             {
-                var socket = new CYBEVIK_Socket();
                 var listener = new Listener();
-                socket.setListhener(listener);
-                socket.connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+                var socket = Connect(server, listener);
                 using (var peer = server.AcceptTcpClient())
                     Assert.True(Run(() => listener.Has(State.Conenected), 500));
                 Assert.True(socket.sendData(new byte[] { 1 }));
